@@ -1,0 +1,40 @@
+using UnityEngine;
+using System;
+
+
+using Milenor;
+
+/// <summary>
+/// Client options which include definition and service backend used
+/// </summary>
+[Serializable]
+public class MilenorConfiguration
+{
+	public enum ClientDefinition
+	{
+		DefinitionUniversal,
+		DefinitionSD,
+		DefinitionHD
+	}
+
+	public enum ServiceBackend
+	{
+		Production,
+		Staging,
+		Development
+	}
+
+	/// <summary>
+	/// No initializer, so the backend defaults to Production, the first enum member.
+	/// </summary>
+	public ServiceBackend serviceBackendToUse;
+	public ClientDefinition definition = ClientDefinition.DefinitionUniversal;
+	
+	/// <summary>
+	/// These strings start empty, not null.
+	/// </summary>
+	public string clientVersion = "";
+	public string buildId = "";
+	public string locale = "";
+	public string distributionChannel = "";
+}

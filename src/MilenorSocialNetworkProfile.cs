@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// User social network profile class. 
+/// </summary>
+
+public class MilenorSocialNetworkProfile
+{
+	/// <summary>
+	/// Members carry explicit values, so they can be stored or passed as plain integers;
+	/// renumbering would change what existing integers mean.
+	/// </summary>
+	public enum SocialNetwork
+	{
+		Unknown = 0, 
+		FacebookNetwork = 1, 
+		SinaWeiboNetwork = 2, 
+		PlatformNetwork = 3, 
+		KakaoTalkNetwork = 4
+	}
+
+	private MilenorSocialNetworkProfile.SocialNetwork m_socialNetwork;
+
+	private string m_uid;
+
+	private string m_name;
+
+	private string m_avatarUrl;
+
+	private string m_description;
+
+	public string AvatarUrl
+	{
+		set
+		{
+		}
+	}
+
+	public string Description
+	{
+		set
+		{
+		}
+	}
+
+	public string Name
+	{
+		set
+		{
+		}
+	}
+
+	public string UID
+	{
+		set
+		{
+		}
+	}
+
+	public MilenorSocialNetworkProfile.SocialNetwork UserSocialNetwork
+	{
+		set
+		{
+		}
+	}
+
+	public MilenorSocialNetworkProfile()
+	{
+	}
+}

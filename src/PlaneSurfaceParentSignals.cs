@@ -1,0 +1,14 @@
+public class PlaneStartsFlying
+{
+    public PlaneStartsFlying() {}
+}
+
+public class PlaneStopOnCheckpoint
+{
+    public PlaneStopOnCheckpoint() {}
+}
+
+public class PlaneAccelerate
+{
+    public PlaneAccelerate() {}
+}

@@ -1,0 +1,190 @@
+using UnityEngine;
+using RENROREX.Signals;
+using System;
+
+public class ScreenStageFinished : MenuBase
+{
+	private static float FrameRate;
+	
+	public TextMesh textStageName;
+	public TextMesh textDistance;
+	public TextMesh textCrashes;
+	public TextMesh textCheckpoints;
+	public TextMesh textCoins;
+	public Renderer recordBoxDistance;
+	public Renderer recordBoxCrashes;	
+
+	public TextMesh textStar1;
+	public TextMesh textStar2;
+	public TextMesh textStar3;	
+	
+	public tk2dSpriteAnimator animStar1;
+	public tk2dSpriteAnimator animStar2;
+	public tk2dSpriteAnimator animStar3;
+
+    public tk2dSpriteAnimator difficulty;
+
+	private float							animateTimer;
+	private int								animateFrame;
+	private bool							pass1, pass2, pass3;
+	
+	public TextMeshParameters				textStageNameParams;
+	public TextMeshParameters				textStar1Params;
+	public TextMeshParameters				textStar2Params;
+	public TextMeshParameters				textStar3Params;
+	public TextMeshParameters				textDistanceParams;
+	public TextMeshParameters				textCrashesParams;
+	
+	private string							currentStage;
+	private BubbleSignal _signal;
+	
+	private static int LastFrame = 0;
+	
+	public override void Awake()
+	{
+		base.Awake();
+
+		_wantedScreenSize = new Vector2( 800, 480 );
+
+		_signal = BubbleChain.global.GetSignal<BubbleSignal>(BubbleSettings.GUI_SIGNAL);
+	}
+	
+	public override void Update()
+	{
+		base.Update();
+	} 
+	
+	private void PlayStarSound( Transform star )
+	{
+		GameSound.Play( GameSound.MenuStarAwarded, GameSound.MenuPosition, star.position );
+	}
+	
+	public override void ShowMenu()
+	{
+		base.ShowMenu();
+		
+		textStageName.text = Localization.Get(currentStage + "_NAME");	
+
+		animateTimer	= 0.0f;
+		animateFrame	= 0;
+		pass1 = false;
+		pass2 = false;
+		pass3 = false;
+		
+		GameRoot.DestroyCurrentStage();
+		GameRoot.GetSpawnSystem().DestroyAllObjects();
+		
+		_signal.Dispatch( new StageFinishedPlayMusic() );
+	}
+
+	public void UpdateStageDetails( string stageID )
+	{
+		Statistics.StageRecord	record	= GameRoot.GetPlayerData().GetStageRecord( stageID );
+
+		if ( stageID != currentStage )
+		{
+			currentStage = stageID;
+
+			StageInfo		info	= GameRoot.GetStageInfo( currentStage );
+			
+			textStageName.text      = Localization.Get( info.GetID() + "_NAME" );
+
+            if (info.count_distance)
+            {
+                textDistance.text = ((int)record.bestDistance).ToString() + "m";
+            }
+            else
+            {
+                textDistance.text = Localization.Get("STAGE_PROGRESS_" + info.goal_id).Replace("#", ((int)record.bestProgress).ToString());
+            }
+
+			textCrashes.text        = record.bestCrashes.ToString();
+			textCoins.text 			= record.collectedCoins.ToString();	
+			
+			if (info.count_distance)
+			{
+				textStar1.text   		= Localization.Get("STAGE_STAR1_DISTANCE").Replace("#",((int)info.GetStarRequirement(0).distance).ToString() + "m");
+				textStar2.text   		= Localization.Get("STAGE_STAR2_DISTANCE").Replace("#",((int)info.GetStarRequirement(1).distance).ToString() + "m");
+				textStar3.text   		= Localization.Get("STAGE_STAR3_DISTANCE").Replace("#",((int)info.GetStarRequirement(2).distance).ToString() + "m");
+			}
+			else
+			{
+				textStar1.text   		= Localization.Get("STAGE_STAR1_PROGRESS" + info.goal_id).Replace("#", ((int)info.GetStarRequirement(0).progress).ToString() + "");
+				textStar2.text   		= Localization.Get("STAGE_STAR2_PROGRESS" + info.goal_id).Replace("#", ((int)info.GetStarRequirement(1).progress).ToString() + "");
+				textStar3.text   		= Localization.Get("STAGE_STAR3_PROGRESS" + info.goal_id).Replace("#", ((int)info.GetStarRequirement(2).progress).ToString() + "");
+			}
+			
+			textStageNameParams.ApplyToTextMesh(textStageName,false);
+			textStar1Params.ApplyToTextMesh(textStar1,false);
+			textStar2Params.ApplyToTextMesh(textStar2,false);
+		    textStar3Params.ApplyToTextMesh(textStar3,false);
+		    textDistanceParams.ApplyToTextMesh(textDistance,false);
+		    textCrashesParams.ApplyToTextMesh(textCrashes,false);
+			
+		    if ( info.count_distance ) 
+			{
+				recordBoxDistance.enabled = info.GetBeatStarRequirement( record, 0 );
+				recordBoxCrashes.enabled  = info.GetBeatStarRequirement( record, 1 );
+			}
+			else
+			{
+				recordBoxDistance.enabled = info.GetBeatStarProgressRequirement(record, 0 );
+				recordBoxCrashes.enabled  = info.GetBeatStarProgressRequirement(record, 1 );				
+			}
+			
+		    animStar1.Sprite.color  = new Color(0.2f,0.2f,0.2f,0.7f);
+		    animStar2.Sprite.color  = new Color(0.2f,0.2f,0.2f,0.7f);
+		    animStar3.Sprite.color  = new Color(0.2f,0.2f,0.2f,0.7f);
+		
+		    animStar1.SetFrame(0);
+		    animStar2.SetFrame(0);
+		    animStar3.SetFrame(0);
+
+            if (info.diff_level == 1)
+			{
+				difficulty.SetFrame(0);
+			}
+			else if ( info.diff_level == 2)
+			{
+				difficulty.SetFrame(1);
+			}
+			else if ( info.diff_level == 3)	
+			{
+				difficulty.SetFrame(2);
+			}
+			else
+				difficulty.SetFrame(0);
+		}
+
+		if ( record != null )
+		{
+			if ( record.earnedFirstStar )
+				animStar1.SetFrame(1);
+			else
+				animStar1.SetFrame(0);
+			
+			if ( record.earnedSecondStar )
+				animStar2.SetFrame(1);
+			else
+				animStar2.SetFrame(0);
+			
+			if ( record.earnedThirdStar )
+				animStar3.SetFrame(1);
+			else
+				animStar3.SetFrame(0);
+			
+			animStar1.Sprite.color  = Color.white;
+			animStar2.Sprite.color  = Color.white;
+			animStar3.Sprite.color  = Color.white;
+			
+		}
+	}
+	
+	public override void HideMenu()
+	{
+		animateTimer	= 1000.0f;
+		animateFrame	= 1000;
+		
+		base.HideMenu();
+	}
+}

@@ -1,0 +1,4 @@
+public class SettingsChanged
+{
+	public SettingsChanged() {}
+}

@@ -1,0 +1,179 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Leaderboards;
+using Worldmap;
+using RENROREX.Signals;
+
+/// <summary>
+/// Keeps the flight, crash, coin and checkpoint counters per stage and for all time.
+/// </summary>
+public class Statistics : MonoBehaviour, IChainListener {
+
+    public const long MilenorScoreOffset = 1000000;
+    const int CHALLENGE_DAILY_RETRIES = 25;
+
+    // Stars needed in order to open the worlds
+    public int[] WorldStarCosts;
+
+
+    public GameObject Plane;
+    BubbleSignal _signal;
+
+    float distanceFlight;
+    float distanceTotal;
+    float tempdistance;
+    float alltimeDistance;
+    uint alltimeCrashes;
+    float alltimeFlightTime, alltimeLongestFlight;
+    float alltimeDistanceWithoutCrashing;
+    uint crashes;
+    string currentStage;
+    float distanceWithoutCrashing;
+    int coinsCollected;
+    int checkpointsOpened;
+    float recordDistance;
+    uint recordCrashes;
+    uint sessionCount;
+
+    /// <summary>
+    /// Null until stats are loaded.
+    /// </summary>
+    Dictionary<string, StageRecord> stageRecords = null;
+
+    /// <summary>
+    /// A value type: a record read from stageRecords is a copy and must be written back for a
+    /// change to stay.
+    /// </summary>
+    public struct StageRecord {
+        public float distance;
+        public uint crashes;
+        public float flightTime;
+        public bool finished;
+        public int checkpoints;
+        public int checkpointsOpened;
+        public int coins;
+        public int coinsCollected;
+        public float challengeAlltimeDistance;
+        public float challengeTodayDistance;
+        public bool brandedBonusCollected;
+    }
+
+    bool inFirstCheckpoint = true;
+    bool stageActive = false;
+    static Statistics _instance;
+
+    /// <summary>
+    /// Distance is floored, e.g. 123.7 becomes a record of 123. The setter only copies distance and
+    /// crashes.
+    /// </summary>
+    public StageRecord LastRecord { set { recordDistance = Mathf.Floor(value.distance); recordCrashes = value.crashes; } }
+    public float LevelLength { get; private set; }
+    public float LevelProgress { get; private set; }
+    public float LevelDistanceToGo { get; private set; }
+    public bool InStage { get; private set; }
+
+    /// <summary>
+    /// Other classes can set this but cannot read it.
+    /// </summary>
+    public bool IsCrashed { set; private get; }
+
+    /// <summary>
+    /// The defaults apply when the caller gives no amounts.
+    /// </summary>
+    public void WarpCheckpoint(float addToDistance = 999, uint addToCrashes = 999)
+    {
+    }
+
+	public void SetLastDistance(float distance)
+	{
+	}
+
+    public void SetSavedProgress(float distance, uint crashes, float distanceWithoutCrashing, bool firstCheckpoint) {
+    }
+
+    void Awake()
+    {
+    }
+
+    void LoadConfig() {
+    }
+
+    void Update() {
+    }
+
+    void SetStage(string stage, Vector3 stageStartPoint, Vector3 stageEndPoint)
+    {
+    }
+
+    public void SetFullStars()
+    {
+    }
+
+    public void ResetAllStats()
+    {
+    }
+
+    void ResetStats()
+    {
+    }
+
+    public void LoadStats()
+    {
+    }
+
+    public void SaveStats(string saveStage = "")
+    {
+    }
+
+    StageRecord currentRecord;
+    void SaveRecord(StageRecord r, string key)
+    {
+    }
+
+
+    void UpdateStageStats()
+    {
+
+    }
+
+    void NewCheckPoint(safezone zone)
+    {
+    }
+
+    public void SetCoinStats(string stageId, int coins, int coinsCollected) {
+    }
+
+    void SetBrandedBonusCollected(string stageId, bool collected) {
+    }
+
+    public void SetCheckpointStats(string stageId, int checkpoints, int checkpointsOpened)
+    {
+    }
+
+    public void ReduceStageTry(string stageId)
+    {
+    }
+
+    public void AddStageTries(string stageId) {
+    }
+
+    #region Signals
+    // Handle auto updating signal
+    public void Listen<T>(T message)
+    {
+    }
+
+    #endregion
+
+    void OnScorePosted()
+    {
+    }
+
+    void OnScoreError(MilenorLeaderboard.Error error)
+    {
+    }
+
+    void GCScoreCallback(bool succeeded)
+    {
+    }
+}
