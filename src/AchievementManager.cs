@@ -59,15 +59,19 @@ public class AchievementManager : MonoBehaviour, IChainListener {
     /// </summary>
     public static AchievementManager Instance {
         
+        get { return _instance; }
         private set
         {
+            _instance = value;
         }
     }
 
     public Dictionary<string, RENROREX.Achievements.Achievement> Achievements {
         
+        get { return _achievements; }
         private set
         {
+            _achievements = value;
         }
     }
     private void Awake () {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Newtonsoft.Json;
-using MilenorPayment;
 using MilenorAds;
 using RENROREX.Misc;
 using RENROREX;
@@ -46,7 +45,9 @@ public class Advertisement : Singleton<Advertisement>,IChainListener {
     /// The setter is private; only this class changes availability.
     /// </summary>
     public bool AdAvailable {
+        get { return adAvailable; }
         private set {
+            adAvailable = value;
         }
     }
     /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 #region
-using MilenorAnalytics;
 #endregion
 public class AppTrack : TutorialView
 {

@@ -35,8 +35,10 @@ public class BackgroundMusic : MonoBehaviour, IChainListener {
     /// </summary>
     public static BackgroundMusic Instance
     {
+        get { return _instance; }
         private set
         {
+            _instance = value;
         }
     }
 

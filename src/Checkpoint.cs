@@ -13,7 +13,8 @@ public class Checkpoint {
     }
 
     public int Price {
-        private set {}
+        get { return m_price; }
+        private set { m_price = value; }
     }
 
     public bool IsBought {

@@ -17,6 +17,11 @@ public class Collectables : MonoBehaviour, IChainListener {
 
     public bool isBolt = false;
 
+    /// <summary>
+    /// The player's coin total.
+    /// </summary>
+    public static int Coins { get { return GameRoot.GetPlayerData().Coins; } }
+
     // Coin magnet
     private bool coinMagnet;
     private int coinMagnetLevel;

@@ -24,6 +24,9 @@ public class MailboxMessage {
     public MailboxMessage() {
     }
 
+    public MailboxMessage(Dictionary<string, object> data) {
+    }
+
     /// <summary>
     /// Set-only: nothing shown here reads these values back.
     /// </summary>

@@ -14,6 +14,19 @@ public class MilenorAnalytics
 	private static extern void _milenor_analytics_logEventWithParameters(string eventName, string dictionary2string);
 	#endif
 
+	// Analytics follows billing start-up: the handlers join MilenorPayment's initialize events.
+	public static void AddHandlerInitialize(System.Action<string> handler) {
+		MilenorPayment.ProcessInitializeSuccess += handler;
+	}
+
+	public static void AddHandlerInitializeProgress(System.Action<MilenorPayment.Purchase> handler) {
+		MilenorPayment.ProcessInitializeProgress += handler;
+	}
+
+	public static void AddHandlerInitializeError(System.Action<MilenorPayment.ErrorStatus, string> handler) {
+		MilenorPayment.ProcessInitializeError += handler;
+	}
+
 	public static void Log(string eventName) {
 		Milenor.Debug.Log("MilenorAnalytics - Log - eventName=" + eventName);
 

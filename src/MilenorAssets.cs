@@ -146,7 +146,7 @@ public class MilenorAssets : MonoBehaviour {
 	public static void OnAssetsLoadSuccess(string AssetsData, int onSuccessPtr, int onErrorPtr, int onProgressPtr)
 	{
 		if (onSuccessPtr != 0) {
-			GCHandle onSuccessHandle = (GCHandle)onSuccessPtr;
+			GCHandle onSuccessHandle = (GCHandle)(IntPtr)onSuccessPtr;
 			if (onSuccessHandle.Target != null) {
 				Milenor.Debug.Log ("MilenorAssets - OnAssetsLoadSuccess - called, serialized data: " + AssetsData + ", err: " + onErrorPtr + ", load: " + onProgressPtr);
 				((LoadSuccessHandler) onSuccessHandle.Target)(SkyUtil.jsonToDictionary (AssetsData));
@@ -165,7 +165,7 @@ public class MilenorAssets : MonoBehaviour {
 		Milenor.Debug.Log ("MilenorAssets - OnAssetsError - called");
 		
 		if (onErrorPtr != 0) {
-			GCHandle onErrorHandle = (GCHandle)onErrorPtr;
+			GCHandle onErrorHandle = (GCHandle)(IntPtr)onErrorPtr;
 			if (onErrorHandle.Target != null) {
 				((LoadErrorHandler) onErrorHandle.Target)(SkyUtil.jsonToArray (AssetsErrorData), status);
 			}
@@ -180,7 +180,7 @@ public class MilenorAssets : MonoBehaviour {
 	public static void OnAssetsProgress(string AssetsProgressData, string loading, double totalToDownload, double nowDownloaded, int onProgressPtr)
 	{
 		if (onProgressPtr != 0) {
-			GCHandle onProgressHandle = (GCHandle)onProgressPtr;
+			GCHandle onProgressHandle = (GCHandle)(IntPtr)onProgressPtr;
 			if (onProgressHandle.Target != null) {
 				((LoadProgressHandler) onProgressHandle.Target)(SkyUtil.jsonToDictionary (AssetsProgressData), SkyUtil.jsonToArray (loading), totalToDownload, nowDownloaded);
 			}
@@ -193,7 +193,7 @@ public class MilenorAssets : MonoBehaviour {
 		Milenor.Debug.Log ("MilenorAssets - OnAssetsMetadataCallback - called");
 		
 		if (onSuccessPtr != 0) {
-			GCHandle onSuccessHandle = (GCHandle)onSuccessPtr;
+			GCHandle onSuccessHandle = (GCHandle)(IntPtr)onSuccessPtr;
 			if (onSuccessHandle.Target != null) {
 				var localdata = new Milenor.JSONObjectHandler(MetadataJson);
 				
@@ -225,7 +225,7 @@ public class MilenorAssets : MonoBehaviour {
 		Milenor.Debug.Log ("MilenorAssets - OnAssetsMetadataErrorCallback - called");
 		
 		if (onErrorPtr != 0) {
-			GCHandle onErrorHandle = (GCHandle)onErrorPtr;
+			GCHandle onErrorHandle = (GCHandle)(IntPtr)onErrorPtr;
 			if (onErrorHandle.Target != null) {
 				((LoadMetadataErrorHandler) onErrorHandle.Target)(SkyUtil.jsonToArray (MetadataErrorData), status);
 			}

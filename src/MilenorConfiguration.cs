@@ -37,4 +37,20 @@ public class MilenorConfiguration
 	public string buildId = "";
 	public string locale = "";
 	public string distributionChannel = "";
+
+	/// <summary>
+	/// The identity server of the chosen backend, from the manager's server URLs.
+	/// </summary>
+	public string serverUrl
+	{
+		get
+		{
+			switch (serviceBackendToUse)
+			{
+				case ServiceBackend.Staging: return MilenorManager.stagingServerUrl;
+				case ServiceBackend.Development: return MilenorManager.developmentServerUrl;
+				default: return MilenorManager.productionServerUrl;
+			}
+		}
+	}
 }

@@ -165,7 +165,7 @@ public class MilenorFriends: MonoBehaviour {
 		#if UNITY_IOS && !UNITY_EDITOR
 		Milenor.Debug.Log ("MilenorLogin - OnLoginSuccess - called: " + onSuccessPtr + " -- " + onErrorPtr);
 		if (onSuccessPtr != 0) {
-			GCHandle onSucccessHandle = (GCHandle)onSuccessPtr;
+			GCHandle onSucccessHandle = (GCHandle)(IntPtr)onSuccessPtr;
 			Milenor.Debug.Log ("MilenorLogin - OnConnectSuccess - called: onSucccessHandle - " + onSucccessHandle);
 			if (onSucccessHandle.Target != null) {
 				Milenor.Debug.Log ("MilenorLogin - OnConnectSuccess - called: networkProfileJson - " + networkProfileJson);
@@ -185,7 +185,7 @@ public class MilenorFriends: MonoBehaviour {
 		#if UNITY_IOS && !UNITY_EDITOR
 		Milenor.Debug.Log ("MilenorLogin - OnConnectError - called: " + onSuccessPtr + " -- " + onErrorPtr + ", network: " + network + ",error: " + errorCode);
 		if (onErrorPtr != 0) {
-			GCHandle onErrorHandle = (GCHandle)onErrorPtr;
+			GCHandle onErrorHandle = (GCHandle)(IntPtr)onErrorPtr;
 			if (onErrorHandle.Target != null) {
 				((ConnectErrorHandler) onErrorHandle.Target)((MilenorSocialNetworkProfile.SocialNetwork) network, (ConnectionError) errorCode);
 			}
@@ -205,7 +205,7 @@ public class MilenorFriends: MonoBehaviour {
 		Milenor.Debug.Log ("MilenorLogin - OnIsConnectedSuccess - called: " + onSuccessPtr + " -- " + onErrorPtr);
 
 		if (onSuccessPtr != 0) {
-			GCHandle onSuccessHandle = (GCHandle)onSuccessPtr;
+			GCHandle onSuccessHandle = (GCHandle)(IntPtr)onSuccessPtr;
 			if (onSuccessHandle.Target != null) {
 
 				var profileInDevice = new JSONObjectHandler (profileInDeviceJson);
@@ -231,7 +231,7 @@ public class MilenorFriends: MonoBehaviour {
 		#if UNITY_IOS && !UNITY_EDITOR
 		if (errorCode == (int) IsConnectedError.NotLoggedInError) {
 			if (onSuccessPtr != 0) {
-				GCHandle onSuccessHandle = (GCHandle)onSuccessPtr;
+				GCHandle onSuccessHandle = (GCHandle)(IntPtr)onSuccessPtr;
 				if (onSuccessHandle.Target != null) {
 
 					var profileInDevice = new JSONObjectHandler (profileInDeviceJson);
@@ -248,7 +248,7 @@ public class MilenorFriends: MonoBehaviour {
 			}
 		} else {
 			if (onErrorPtr != 0) {
-				GCHandle onErrorHandle = (GCHandle)onErrorPtr;
+				GCHandle onErrorHandle = (GCHandle)(IntPtr)onErrorPtr;
 				if (onErrorHandle.Target != null) {
 					((IsConnectedErrorHandler) onErrorHandle.Target)(new MilenorSocialNetworkProfile (new MilenorLocalData(profileInIdentityJson)), 
 						new MilenorSocialNetworkProfile (new MilenorLocalData(profileInDeviceJson)), (MilenorSocialNetworkProfile.SocialNetwork) network, (IsConnectedError) errorCode);			
@@ -267,7 +267,7 @@ public class MilenorFriends: MonoBehaviour {
 		Milenor.Debug.Log ("MilenorLogin - OnGetFriendsSuccess - friendsArrayJson - " + friendsArrayJson);
 		Milenor.Debug.Log ("MilenorLogin - OnGetFriendsSuccess - " + onSuccessPtr + " -- " + onErrorPtr);
 		if (onSuccessPtr != 0) {
-			GCHandle onSuccessHandle = (GCHandle)onSuccessPtr;
+			GCHandle onSuccessHandle = (GCHandle)(IntPtr)onSuccessPtr;
 			if (onSuccessHandle.Target != null) {
 				var users = new List<MilenorUser>();
 
@@ -297,7 +297,7 @@ public class MilenorFriends: MonoBehaviour {
 		Milenor.Debug.Log ("MilenorLogin - OnGetFriendsError - called: " + onSuccessPtr + " -- " + onErrorPtr);
 
 		if (onErrorPtr != 0) {
-			GCHandle onErrorHandle = (GCHandle)onErrorPtr;
+			GCHandle onErrorHandle = (GCHandle)(IntPtr)onErrorPtr;
 			if (onErrorHandle.Target != null) {
 				((GetFriendsErrorHandler) onErrorHandle.Target)((GetFriendsError) errorCode);
 			}
@@ -313,7 +313,7 @@ public class MilenorFriends: MonoBehaviour {
 		#if UNITY_IOS && !UNITY_EDITOR
 		Milenor.Debug.Log ("MilenorLogin - onDisconnectSuccess - called: " + onSuccessPtr + " -- " + onErrorPtr);
 		if (onSuccessPtr != 0) {
-			GCHandle onSuccessHandle = (GCHandle)onSuccessPtr;
+			GCHandle onSuccessHandle = (GCHandle)(IntPtr)onSuccessPtr;
 			if (onSuccessHandle.Target != null) {
 				((DisconnectSuccessHandler) onSuccessHandle.Target)((MilenorSocialNetworkProfile.SocialNetwork) network);
 			}
@@ -329,7 +329,7 @@ public class MilenorFriends: MonoBehaviour {
 		#if UNITY_IOS && !UNITY_EDITOR
 		Milenor.Debug.Log ("MilenorLogin - onDisconnectError - called: " + onSuccessPtr + " -- " + onErrorPtr);
 		if (onErrorPtr != 0) {
-			GCHandle onErrorHandle = (GCHandle)onErrorPtr;
+			GCHandle onErrorHandle = (GCHandle)(IntPtr)onErrorPtr;
 			if (onErrorHandle.Target != null) {
 				((DisconnectErrorHandler) onErrorHandle.Target)((MilenorSocialNetworkProfile.SocialNetwork) network);
 			}

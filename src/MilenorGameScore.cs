@@ -22,6 +22,16 @@ public class MilenorGameScore
 	/// Internal, so outside code must supply a level through the public constructor.
 	/// </summary>
 	internal MilenorGameScore() {}
+
+	public Dictionary<string, object> JSONFromGameScore()
+	{
+		return new Dictionary<string, object>();
+	}
+
+	public static MilenorGameScore GameScoreFromJSON(Dictionary<string, object> json)
+	{
+		return new MilenorGameScore();
+	}
 	
 	public string Level
 	{

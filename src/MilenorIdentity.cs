@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using System.Runtime.InteropServices;
-using Milenor.Debug;
+using Milenor;
 
 public partial class MilenorIdentity
 {

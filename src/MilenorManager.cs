@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Milenor.Debug;
+using Milenor;
 using System.Collections.Generic;
 
 public class MilenorManager : MonoBehaviour
@@ -41,13 +41,13 @@ public class MilenorManager : MonoBehaviour
         {
             this.serverUrl = configuration.serverUrl;
 
-            this.clientId = clientCredentials.identityClientId;
-            this.clientSecret = clientCredentials.identityClientSecret;
-            this.clientVersion = configuration.identityClientVersion;
+            this.clientId = clientCredentials.ClientID;
+            this.clientSecret = clientCredentials.ClientSecret;
+            this.clientVersion = configuration.clientVersion;
 
             this.locale = configuration.locale;
             this.distributionChannel = configuration.distributionChannel;
-            this.definition = configuration.definition;
+            this.definition = configuration.definition.ToString();
 
             this.buildId = configuration.buildId;
         }

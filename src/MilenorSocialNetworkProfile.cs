@@ -67,4 +67,8 @@ public class MilenorSocialNetworkProfile
 	public MilenorSocialNetworkProfile()
 	{
 	}
+
+	public MilenorSocialNetworkProfile(Milenor.MilenorLocalData data)
+	{
+	}
 }

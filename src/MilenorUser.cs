@@ -45,6 +45,18 @@ public class MilenorUser
 
 	private List<MilenorSocialNetworkProfile> m_socialNetworkProfiles;
 
+	public MilenorUser()
+	{
+	}
+
+	public MilenorUser(Milenor.JSONObjectHandler data)
+	{
+	}
+
+	public MilenorUser(Dictionary<string, object> data)
+	{
+	}
+
 	public string AccountId
 	{
 		set

@@ -47,7 +47,7 @@ public class ScreenShop : MenuBase, IChainListener
     public GameObject       adButtonText;
 
     //MILENOR SHOP
-    protected MilenorIdentity.ErrorCode _errorCode = MilenorIdentity.ErrorCode.UNKNOWN;
+    protected MilenorIdentity.ErrorCode _errorCode = MilenorIdentity.ErrorCode.UnknownError;
     protected MilenorIdentity.Credentials _userCredentials = new MilenorIdentity.Credentials();
     protected static List<MilenorPayment.Product> _products = new List<MilenorPayment.Product>();
     private static Stack<MilenorPayment.Purchase> _purchases = new Stack<MilenorPayment.Purchase>();
@@ -258,7 +258,7 @@ public class ScreenShop : MenuBase, IChainListener
 	
 	    foreach ( MilenorPayment.Purchase purchase in purchases )
 	    {
-	        Debug.Log( "Purchase: " + purchase.product_id + ", state: " + purchase.state);
+	        Debug.Log( "Purchase: " + purchase.productID + ", state: " + purchase.status);
 	        MilenorPayment.ConsumeRequest( purchase );
 	    }
 	
@@ -269,9 +269,9 @@ public class ScreenShop : MenuBase, IChainListener
 		if(MilenorInitialization.LoginSuccess)
 		{
 			_errorCode = MilenorIdentity.GetCredentials( ref _userCredentials );
-	        Debug.Log( "user id: " + _userCredentials.user_id );
-	        if ( _userCredentials.user_id.Length > 12 ) Debug.Log( "user linked GPG: " + _userCredentials.user_id.Substring( 0, 12 ) );
-	        if ( _userCredentials.user_id.Length > 12 ) Debug.Log( "user linked FB: " + _userCredentials.user_id.Substring( 6 ) );
+	        Debug.Log( "user id: " + _userCredentials.userName );
+	        if ( _userCredentials.userName.Length > 12 ) Debug.Log( "user linked GPG: " + _userCredentials.userName.Substring( 0, 12 ) );
+	        if ( _userCredentials.userName.Length > 12 ) Debug.Log( "user linked FB: " + _userCredentials.userName.Substring( 6 ) );
 
 			// INITIALIZE BILLING
 	        MilenorPayment.BillingRequest();

@@ -91,15 +91,15 @@ public class ScreenStageFinished : MenuBase
 
             if (info.count_distance)
             {
-                textDistance.text = ((int)record.bestDistance).ToString() + "m";
+                textDistance.text = ((int)record.distance).ToString() + "m";
             }
             else
             {
                 textDistance.text = Localization.Get("STAGE_PROGRESS_" + info.goal_id).Replace("#", ((int)record.bestProgress).ToString());
             }
 
-			textCrashes.text        = record.bestCrashes.ToString();
-			textCoins.text 			= record.collectedCoins.ToString();	
+			textCrashes.text        = record.crashes.ToString();
+			textCoins.text 			= record.coinsCollected.ToString();	
 			
 			if (info.count_distance)
 			{
@@ -140,15 +140,15 @@ public class ScreenStageFinished : MenuBase
 		    animStar2.SetFrame(0);
 		    animStar3.SetFrame(0);
 
-            if (info.diff_level == 1)
+            if (info.Difficulty == 1)
 			{
 				difficulty.SetFrame(0);
 			}
-			else if ( info.diff_level == 2)
+			else if ( info.Difficulty == 2)
 			{
 				difficulty.SetFrame(1);
 			}
-			else if ( info.diff_level == 3)	
+			else if ( info.Difficulty == 3)	
 			{
 				difficulty.SetFrame(2);
 			}
@@ -156,7 +156,6 @@ public class ScreenStageFinished : MenuBase
 				difficulty.SetFrame(0);
 		}
 
-		if ( record != null )
 		{
 			if ( record.earnedFirstStar )
 				animStar1.SetFrame(1);

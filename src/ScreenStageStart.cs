@@ -86,7 +86,7 @@ public class ScreenStageStart : MenuBase
 
             if (info.count_distance)
             {
-                textDistance.text = ((int)record.bestDistance).ToString() + "m";
+                textDistance.text = ((int)record.distance).ToString() + "m";
             }
             else
             {
@@ -94,8 +94,8 @@ public class ScreenStageStart : MenuBase
             }
 
 
-			textCrashes.text        = record.bestCrashes.ToString();
-			textCoins.text 			= record.collectedCoins.ToString();	
+			textCrashes.text        = record.crashes.ToString();
+			textCoins.text 			= record.coinsCollected.ToString();	
 
 			if(Debug.isDebugBuild)
 				Debug.Log ("texts updated");
@@ -142,15 +142,15 @@ public class ScreenStageStart : MenuBase
 
 
 			
-			if (info.diff_level == 1)
+			if (info.Difficulty == 1)
 			{
 				difficulty.SetFrame(0);
 			}
-			else if ( info.diff_level == 2)
+			else if ( info.Difficulty == 2)
 			{
 				difficulty.SetFrame(1);
 			}
-			else if ( info.diff_level == 3)	
+			else if ( info.Difficulty == 3)	
 			{
 				difficulty.SetFrame(2);
 			}
@@ -159,7 +159,6 @@ public class ScreenStageStart : MenuBase
 		}
 
 
-		if ( record != null )
 		{
 			if ( record.earnedFirstStar )
 				animStar1.SetFrame(1);

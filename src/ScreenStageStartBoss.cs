@@ -69,7 +69,7 @@ public class ScreenStageStartBoss : MenuBase
 
             if (info.count_distance)
             {
-                textDistance.text = ((int)record.bestDistance).ToString() + "m";
+                textDistance.text = ((int)record.distance).ToString() + "m";
             }
             else
             {
@@ -77,8 +77,8 @@ public class ScreenStageStartBoss : MenuBase
             }
 
 
-			textCrashes.text        = record.bestCrashes.ToString();
-			textCoins.text 			= record.collectedCoins.ToString();	
+			textCrashes.text        = record.crashes.ToString();
+			textCoins.text 			= record.coinsCollected.ToString();	
 			
 			if (info.count_distance)
 			{
@@ -119,15 +119,15 @@ public class ScreenStageStartBoss : MenuBase
 			animStar2.SetFrame(0);
 			animStar3.SetFrame(0);
 
-			if (info.diff_level == 1)
+			if (info.Difficulty == 1)
 			{
 				difficulty.SetFrame(0);
 			}
-			else if ( info.diff_level == 2)
+			else if ( info.Difficulty == 2)
 			{
 				difficulty.SetFrame(1);
 			}
-			else if ( info.diff_level == 3)	
+			else if ( info.Difficulty == 3)	
 			{
 				difficulty.SetFrame(2);
 			}
@@ -135,7 +135,6 @@ public class ScreenStageStartBoss : MenuBase
 				difficulty.SetFrame(0);
 		}
 	
-		if ( record != null )
 		{
 			if ( record.earnedFirstStar )
 				animStar1.SetFrame(1);

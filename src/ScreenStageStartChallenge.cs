@@ -64,8 +64,8 @@ public class ScreenStageStartChallenge : MenuBase
 			textDistanceParams.ApplyToTextMesh(textDistance,false);
 			textDescriptionParams.ApplyToTextMesh(textDescription,false);
 
-			textDistanceValue.text   = ((int)record.bestDistance) + "m";
-			textRetriesValue.text    = record.bestCrashes.ToString();
+			textDistanceValue.text   = ((int)record.distance) + "m";
+			textRetriesValue.text    = record.crashes.ToString();
 
 			if(LanguageHelper.isTurkish)
 			{

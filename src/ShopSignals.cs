@@ -39,7 +39,16 @@ public class ShopBuySuccess
 	private string _voucherId;
 	private string _receiptId;
 	
-	public ShopBuySuccess(string item, string voucherId, string receiptId) { }
+	public ShopBuySuccess(string item, string voucherId, string receiptId)
+	{
+		// An item the shop does not sell keeps a value outside SHOP_ITEM.
+		if (!System.Enum.TryParse(item, true, out _item))
+			_item = (ShopBuy.SHOP_ITEM)(-1);
+		_voucherId = voucherId;
+		_receiptId = receiptId;
+	}
+
+	public ShopBuy.SHOP_ITEM Item { get { return _item; } }
 }
 
 public class ShopBuyEnded

@@ -54,4 +54,51 @@ public class StageInfo
     /// </summary>
     [Range(0, 1)]
     public int PackNumber;
+
+    /// <summary>
+    /// What a star asks for: a distance to fly, or a progress in percent.
+    /// </summary>
+    public struct StarRequirement
+    {
+        public float distance;
+        public float progress;
+    }
+
+    /// <summary>
+    /// Stages with a medal distance are scored by distance, the others by progress.
+    /// </summary>
+    public bool count_distance { get { return MedalDistance > 0; } }
+    public string goal_id { get { return LevelType.ToString(); } }
+
+    public string GetID()
+    {
+        return VisibleStageId;
+    }
+
+    /// <summary>
+    /// Star 1 is finishing the stage, star 2 reaching MedalDistance, star 3 reaching it within
+    /// MedalCrashCount crashes; every star asks for MedalDistance or full progress.
+    /// </summary>
+    public StarRequirement GetStarRequirement(int star)
+    {
+        StarRequirement requirement;
+        requirement.distance = MedalDistance;
+        requirement.progress = 100;
+        return requirement;
+    }
+
+    /// <summary>
+    /// Rule 0 is the distance rule, rule 1 the crash rule.
+    /// </summary>
+    public bool GetBeatStarRequirement(Statistics.StageRecord record, int rule)
+    {
+        bool reached = record.distance >= MedalDistance;
+        return rule == 0 ? reached : reached && record.crashes <= MedalCrashCount;
+    }
+
+    public bool GetBeatStarProgressRequirement(Statistics.StageRecord record, int rule)
+    {
+        bool reached = record.bestProgress >= 100;
+        return rule == 0 ? reached : reached && record.crashes <= MedalCrashCount;
+    }
 }

@@ -56,11 +56,16 @@ public class Statistics : MonoBehaviour, IChainListener {
         public float challengeAlltimeDistance;
         public float challengeTodayDistance;
         public bool brandedBonusCollected;
+        public float bestProgress;
+        public bool earnedFirstStar;
+        public bool earnedSecondStar;
+        public bool earnedThirdStar;
     }
 
     bool inFirstCheckpoint = true;
     bool stageActive = false;
     static Statistics _instance;
+    public static Statistics Instance { get { return _instance; } }
 
     /// <summary>
     /// Distance is floored, e.g. 123.7 becomes a record of 123. The setter only copies distance and
@@ -137,6 +142,10 @@ public class Statistics : MonoBehaviour, IChainListener {
     }
 
     void NewCheckPoint(safezone zone)
+    {
+    }
+
+    public void SetStageStats(string stageId, float distance, int crashes, float flightTime, bool finished)
     {
     }
 

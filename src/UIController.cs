@@ -95,6 +95,11 @@ public class UIController : MonoBehaviour, IChainListener {
 
     public static UIController Instance { get; private set; }
 
+    public static ScreenGameHUD GetGameHUD()
+    {
+        return GameRoot.GetGameHUD();
+    }
+
     /// <summary>
     /// Times the back key between presses.
     /// </summary>

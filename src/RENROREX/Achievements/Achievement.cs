@@ -31,61 +31,85 @@ namespace RENROREX.Achievements
 
         #region Achievement Public Variables
         public string PlayServiceId {
+            get { return playServiceId; }
             set {
+                playServiceId = value;
             }
         }
 
         public string GameCenterId {
+            get { return gameCenterId; }
             set {
+                gameCenterId = value;
             }
         }
 
         public bool Achieved {
+            get { return achieved; }
             set {
+                achieved = value;
             }
         }
 
         public bool RewardCollected {
+            get { return rewardCollected; }
             set {
+                rewardCollected = value;
             }
         }
 
         public string Name {
+            get { return name; }
             set {
+                name = value;
             }
         }
 
         public string DescriptionTextId {
+            get { return descriptionTextId; }
             set {
+                descriptionTextId = value;
             }
         }
 
         public int Reward {
+            get { return reward; }
             set {
+                reward = value;
             }
         }
         public int TrophyId {
+            get { return trophyId; }
             set {
+                trophyId = value;
             }
         }
 
         public AchievementGroup Group {
+            get { return group; }
             set {
+                group = value;
             }
         }
 
         public float currentValue  {
+            get { return current; }
             set {
+                current = value;
             }
         }
 
         public float targetValue  {
+            get { return target; }
             set {
+                target = value;
             }
         }
 
         public object Data  {
+            get { return data; }
             set {
+                data = value;
             }
         }
         #endregion

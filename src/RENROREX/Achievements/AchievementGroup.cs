@@ -16,27 +16,37 @@ namespace RENROREX.Achievements
 
         #region AchievementGroup Public Variables
         public int GroupId {
+            get { return groupId; }
             set {
+                groupId = value;
             }
         }
 
         public int IconId {
+            get { return iconId; }
             set {
+                iconId = value;
             }
         }
 
         public string StatDescriptionTextId {
+            get { return statDescriptionTextId; }
             set {
+                statDescriptionTextId = value;
             }
         }
 
         public bool ShowStatValue {
+            get { return showStatValue; }
             set {
+                showStatValue = value;
             }
         }
 
         public bool IsTimeSpan {
+            get { return isTimeSpan; }
             set {
+                isTimeSpan = value;
             }
         }
         #endregion

@@ -1,0 +1,81 @@
+/// <summary>
+/// Install and ads tracking.
+/// </summary>
+public class GameTracking {
+
+    private static GameTracking _instance;
+
+    public static GameTracking Instance()
+    {
+        if (_instance == null) {
+            _instance = new GameTracking();
+        }
+        return _instance;
+    }
+
+    public bool IsTrackedFromFirstInstall()
+    {
+        return false;
+    }
+
+    public void SendNewAdsStatus(string[] networks)
+    {
+    }
+
+    public void SendSoftUpdate(int version)
+    {
+    }
+}
+
+/// <summary>
+/// A custom analytics event.
+/// </summary>
+public class GACustomEvent {
+
+    private string _eventName;
+    private string _category;
+    private string _key;
+    private int _value;
+    private object _extra;
+
+    public GACustomEvent(string eventName, string category, string key, int value, object extra)
+    {
+        _eventName = eventName;
+        _category = category;
+        _key = key;
+        _value = value;
+        _extra = extra;
+    }
+}
+
+/// <summary>
+/// Sends analytics events.
+/// </summary>
+public static class EventManager {
+
+    public static void Send(GACustomEvent customEvent, bool immediately)
+    {
+    }
+}
+
+/// <summary>
+/// Loads achievements and social data from the platform's social service.
+/// </summary>
+public static class DefaultSocial {
+
+    public static void LoadAchievements()
+    {
+    }
+
+    public static void LoadSocial()
+    {
+    }
+}
+
+public static class DebugSettings {
+
+    /// <summary>
+    /// Enables the debug-only actions, such as StageManager.DebugUnlockAllStages.
+    /// </summary>
+    public static bool Mode;
+}

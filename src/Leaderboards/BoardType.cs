@@ -1,0 +1,5 @@
+namespace Leaderboards {
+
+    public enum BoardType {
+    }
+}

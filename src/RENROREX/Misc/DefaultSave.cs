@@ -1,0 +1,54 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+namespace RENROREX.Misc {
+
+    /// <summary>
+    /// Typed values kept in PlayerPrefs as invariant-culture strings.
+    /// </summary>
+    public static class DefaultSave {
+
+        public static void SaveValue<T>(string key, T value)
+        {
+            if (key == null) {
+                return;
+            }
+
+            string text;
+            object boxed = value;
+            if (boxed is float || boxed is double) {
+                // "R" round-trips every float and double exactly.
+                text = ((IFormattable)boxed).ToString("R", CultureInfo.InvariantCulture);
+            }
+            else {
+                text = Convert.ToString(boxed, CultureInfo.InvariantCulture);
+            }
+            PlayerPrefs.SetString(key, text);
+        }
+
+        /// <summary>
+        /// A key never saved, or a value that does not convert to T, reads as default(T).
+        /// </summary>
+        public static T GetSaveValue<T>(string key)
+        {
+            if (key == null || !PlayerPrefs.HasKey(key)) {
+                return default(T);
+            }
+
+            string text = PlayerPrefs.GetString(key);
+            try {
+                return (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
+            }
+            catch (FormatException) {
+            }
+            catch (InvalidCastException) {
+            }
+            catch (OverflowException) {
+            }
+            catch (ArgumentNullException) {
+            }
+            return default(T);
+        }
+    }
+}

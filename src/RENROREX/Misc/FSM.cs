@@ -1,0 +1,8 @@
+namespace RENROREX.Misc {
+
+    public class FSM {
+
+        public class State {
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace RENROREX.Signals {
+
+    public class LoadingState {
+    }
+}

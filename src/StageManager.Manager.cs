@@ -1,0 +1,10 @@
+// The half of the partial class StageManager that StageManager.cs leaves out.
+public partial class StageManager {
+
+    /// <summary>
+    /// The first StageManager that woke; null before any has.
+    /// </summary>
+    public static StageManager Manager {
+        get { return _manager; }
+    }
+}
