@@ -40,6 +40,7 @@ public class CoinRegenerator : MonoBehaviour, IChainListener
 
     void Awake()
     {
+        _regenSignal = DefaultInjections.injector.GetInstance<BubbleSignal>();
     }
 
     // Use this for initialization

@@ -8,6 +8,13 @@ public class AchievementUnlockEvent
 
     public AchievementUnlockEvent(AchievementType type) { _type = type; }
 
+    public AchievementType Type { get { return _type; } }
+
+    /// <summary>
+    /// Set by the listener that completes an achievement not completed before; Dispatch returns it.
+    /// </summary>
+    public bool Taken { get; set; }
+
     public enum AchievementType
     {
         Mummy

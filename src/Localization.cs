@@ -1,16 +1,42 @@
 using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
-/// Texts by key. No language table is loaded, so a key reads as itself.
+/// Texts by key from the English text table; a key without a text reads as itself.
 /// </summary>
 public static class Localization {
 
     private static Action<LocalizationReloaded> _reloadCallbacks;
 
+    private static Dictionary<string, string> _texts;
+
+    /// <summary>
+    /// The English text table, Resources/Localization.json: key to text.
+    /// </summary>
+    private static Dictionary<string, string> Texts {
+        get {
+            if (_texts == null) {
+                TextAsset table = Resources.Load<TextAsset>("Localization");
+                _texts = table != null ? JsonConvert.DeserializeObject<Dictionary<string, string>>(table.text) : new Dictionary<string, string>();
+            }
+            return _texts;
+        }
+    }
+
+    /// <summary>
+    /// The text of the key, or the fallback when the table has none.
+    /// </summary>
+    internal static string Get(string key, string fallback)
+    {
+        string text;
+        return key != null && Texts.TryGetValue(key, out text) ? text : fallback;
+    }
+
     public static string Get(string key)
     {
-        return key ?? string.Empty;
+        return Get(key, key ?? string.Empty);
     }
 
     public static void AddOnLocalizationReloadCallback(Action<LocalizationReloaded> callback)
@@ -42,7 +68,7 @@ public class LocaleManager {
 
     public string GetLocalText(string key, string fallback)
     {
-        return fallback;
+        return Localization.Get(key, fallback);
     }
 }
 

@@ -25,6 +25,7 @@ namespace RENROREX.Misc {
                 text = Convert.ToString(boxed, CultureInfo.InvariantCulture);
             }
             PlayerPrefs.SetString(key, text);
+            PlayerPrefs.Save();
         }
 
         /// <summary>

@@ -23,7 +23,8 @@ namespace RENROREX.Signals {
 
         /// <summary>
         /// One pass: each live listener gets the message once, even when it is both in the scene
-        /// and added with AddListener. Always returns false: no listener takes the message yet.
+        /// and added with AddListener. Returns true only when a listener took the message: an
+        /// AchievementUnlockEvent that completed an achievement; no other message is taken.
         /// </summary>
         public bool Dispatch<T>(T message)
         {
@@ -52,7 +53,8 @@ namespace RENROREX.Signals {
                 }
             }
 
-            return false;
+            AchievementUnlockEvent unlock = message as AchievementUnlockEvent;
+            return unlock != null && unlock.Taken;
         }
 
         private static bool ContainsListener(List<IChainListener> list, IChainListener listener)
