@@ -14,7 +14,9 @@ public static class Player
         "MilenorManager", "MilenorInitialization", "StageManager", "Statistics", "CoinRegenerator",
         "AchievementManager", "Settings", "ScreenStageStart", "ScreenStageStartBoss",
         "ScreenStageStartChallenge", "ScreenStageFinished", "ScreenShop", "ScreenStats",
-        "ScreenWheelOfFortune",
+        "ScreenWheelOfFortune", "GameCenter",
+        "NotificationManager", "Collectables", "FlyController", "SlowDownZone", "SlowMotionOverlay",
+        "SocialAvatar", "ShakeTessaRotta",
     };
 
     public static void BuildScene()
@@ -27,6 +29,26 @@ public static class Player
             Wire(go, go.AddComponent(type));
             go.SetActive(true);
         }
+        // What a scene gives some of these objects beside their component.
+        GameObject.Find("Collectables").AddComponent<Collider2D>();
+        GameObject.Find("SlowDownZone").AddComponent<AudioSource>();
+        GameObject.Find("SocialAvatar").AddComponent<SpriteRenderer>();
+        WireAchievementPrefab(GameObject.Find("AchievementManager").GetComponent<AchievementManager>());
+        new GameObject("AchievementContainer");
+        GameObject.Find("SlowMotionOverlay").AddComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+    }
+
+    /// <summary>The achievement list's item template: a wired AchievementItem whose locales each have a TextMesh.</summary>
+    static void WireAchievementPrefab(AchievementManager manager)
+    {
+        UnityEngine.Object.Destroy(manager.AchievementPrefab); // the plain child Wire gave it
+        manager.AchievementPrefab = GameObject.CreateTemplate("AchievementItem");
+        var item = manager.AchievementPrefab.AddComponent<AchievementItem>();
+        Wire(manager.AchievementPrefab, item);
+        foreach (TextMeshLocale locale in new[] { item.descriptionLocale, item.statusLocale, item.groupStatusLocale })
+            locale.gameObject.AddComponent<TextMesh>();
+        item.statusLocale.requestedLocale = "ACH_STATUS";
+        item.groupStatusLocale.requestedLocale = "ACH_PROGRESS";
     }
 
     /// <summary>Fills each public engine-object field that a scene would assign with a new child named after it.</summary>

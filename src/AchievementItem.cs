@@ -33,6 +33,11 @@ public class AchievementItem : MonoBehaviour {
     /// </summary>
     private static Dictionary<string, int> fixedTargetTexts = new Dictionary<string, int>();
 
+	// SetAchievement runs right after Instantiate, before Start, so the signal is taken on Awake.
+	void Awake () {
+		_signal = RENROREX.Misc.DefaultInjections.injector.GetInstance<RENROREX.Signals.BubbleSignal>();
+	}
+
 	// Use this for initialization
 	void Start () {
 		

@@ -4,6 +4,7 @@ using UnityEngine;
 using Newtonsoft.Json;
 using RENROREX.Achievements;
 using RENROREX.Signals;
+using RENROREX.Misc;
 using GooglePlayGames;
 using UnityEngine.SocialPlatforms;
 
@@ -75,6 +76,11 @@ public class AchievementManager : MonoBehaviour, IChainListener {
         }
     }
     private void Awake () {
+        Instance = this;
+        analyzers = new Dictionary<String, Action<bool>>();
+        deferredActions = new Queue<Action>();
+        _signal = DefaultInjections.injector.GetInstance<BubbleSignal>();
+        AddAchievements();
     }
     // Connect to the social platform
     private void InitializeSocialBackend () {
@@ -85,7 +91,8 @@ public class AchievementManager : MonoBehaviour, IChainListener {
      */
     private void Start ()
     {
-
+        Load();
+        AchievementContainer = GameObject.Find("AchievementContainer");
     }
 
     /**
@@ -106,6 +113,8 @@ public class AchievementManager : MonoBehaviour, IChainListener {
 
 	void Update()
 	{
+        while (deferredActions.Count > 0)
+            deferredActions.Dequeue()();
 	}
 	
 	// Set rewards to only those achievements awarded to the user
@@ -147,7 +156,11 @@ public class AchievementManager : MonoBehaviour, IChainListener {
     /// </summary>
     private void CompleteAchievement(RENROREX.Achievements.Achievement ach, bool sendEvent)
     {
-
+        ach.Achieved = true;
+        if (sendEvent)
+            _signal.Dispatch(new AchievementCompleted(ach));
+        PostAchievementToService(ach);
+        Save();
     }
 
     /**
@@ -156,6 +169,12 @@ public class AchievementManager : MonoBehaviour, IChainListener {
      */
     private void Load(string userId = "")
     {
+        AddAchievements();
+        foreach (RENROREX.Achievements.Achievement a in Achievements.Values) {
+            string saved = DefaultSave.GetSaveValue<string>("Achievement_" + userId + "_" + a.Name);
+            if (saved != null)
+                JsonConvert.PopulateObject(saved, a);
+        }
     }
 
     /**
@@ -163,9 +182,20 @@ public class AchievementManager : MonoBehaviour, IChainListener {
      */
     private void Save()
     {
+        foreach (RENROREX.Achievements.Achievement a in Achievements.Values)
+            DefaultSave.SaveValue("Achievement_" + loggedUserId + "_" + a.Name,
+                JsonConvert.SerializeObject(new { a.Achieved, a.RewardCollected, a.currentValue }));
     }
 	
     private void CreateUIItems () {
+        foreach (Transform old in AchievementContainer.transform)
+            Destroy(old.gameObject);
+        foreach (RENROREX.Achievements.Achievement a in Achievements.Values) {
+            AchievementItem item = ((GameObject)Instantiate(AchievementPrefab)).GetComponent<AchievementItem>();
+            item.transform.SetParent(AchievementContainer.transform);
+            item.descriptionLocale.requestedLocale = a.DescriptionTextId;
+            item.SetAchievement(a);
+        }
     }
 
     private void UpdateAchievementProgress(string name, float value, float target) {
@@ -173,6 +203,9 @@ public class AchievementManager : MonoBehaviour, IChainListener {
 
     public void UpdateUIItems(GameObject achievementContainer = null)
     {
+        if (achievementContainer != null)
+            AchievementContainer = achievementContainer;
+        CreateUIItems();
     }
 
     /**
@@ -180,11 +213,20 @@ public class AchievementManager : MonoBehaviour, IChainListener {
      */
     private void AddAchievements()
     {
+        Achievements = new Dictionary<string, RENROREX.Achievements.Achievement>();
+        foreach (RENROREX.Achievements.Achievement a in JsonConvert.DeserializeObject<List<RENROREX.Achievements.Achievement>>(Resources.Load<TextAsset>("Achievements").text))
+            Achievements.Add(a.Name, a);
     }
 
     #region SIGNALING
     public void Listen<T>(T message)
     {
+        AchievementUnlockEvent unlock = message as AchievementUnlockEvent;
+        if (unlock != null && unlock.Type == AchievementUnlockEvent.AchievementType.Mummy && !Achievements[MummyAchievement].Achieved) {
+            unlock.Taken = true;
+            CompleteAchievement(MummyAchievement);
+        }
+
         // Load runs before loggedIn and loggedUserId are set, so posting to the service is still
         // blocked while saved data loads.
         if(message is LoginEvent) {

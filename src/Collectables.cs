@@ -65,6 +65,7 @@ public class Collectables : MonoBehaviour, IChainListener {
         }
 
         coinMagnet = true;
+        LogMagnet();
 	}
 
     /// <summary>
@@ -80,6 +81,7 @@ public class Collectables : MonoBehaviour, IChainListener {
             magnetActivated = onOff;
             ResetMagnet();
         }
+        LogMagnet();
     }
 
 	void OnTriggerEnter2D()
@@ -95,12 +97,21 @@ public class Collectables : MonoBehaviour, IChainListener {
     
 	private void EnableCollision()
 	{
+        m_isCollected = false;
+        GetComponent<Collider2D>().enabled = true;
+        LogMagnet();
 	}
     
     public void Collect() {
     }
 
     private void ResetMagnet() {
+        coinMagnet = false;
+    }
+
+    private void LogMagnet() {
+        if(Debug.isDebugBuild)
+            Debug.Log(name + ": magnet " + (coinMagnet ? "on" : "off") + ", level " + coinMagnetLevel + ", from x " + magnet + ", collected " + m_isCollected);
     }
 
     #region SIGNALING
@@ -118,12 +129,11 @@ public class Collectables : MonoBehaviour, IChainListener {
             }
         }
         else if(message is ResumeGameEvent) {
+            gamePaused = false;
 
             if(magnetActivated == true) {
                 CoinMagnetActivate(true);
             }
-
-            gamePaused = false;
         }
     }
     #endregion

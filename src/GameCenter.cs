@@ -9,6 +9,10 @@ public class GameCenter : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		_signal = RENROREX.Misc.DefaultInjections.injector.GetInstance<BubbleSignal>();
+		Social.Active.localUser.Authenticate(success => {
+			if (success)
+				_signal.Dispatch(new LoginEvent { user = new LoginEvent.UserInfo { id = Social.Active.localUser.id } });
+		});
 	}
 }

@@ -26,6 +26,8 @@ public class AddCurrencyEvent
     private PlayerManager.Currency _currency;
 
     public AddCurrencyEvent(PlayerManager.Currency currency) { _currency = currency; }
+
+    public PlayerManager.Currency Currency { get { return _currency; } }
 }
 
 public class PauseGameEvent
@@ -68,6 +70,9 @@ public class PlayerManager
         private int _bolts;
 
         public Currency(int coins, int bolts) { _coins = coins; _bolts = bolts; }
+
+        public int Coins { get { return _coins; } }
+        public int Bolts { get { return _bolts; } }
     }
 }
 

@@ -66,6 +66,7 @@ public static class GameRoot {
 
     public static void DestroyCurrentStage()
     {
+        StageManager.Manager.DestroyCurrentStage();
     }
 
     /// <summary>
@@ -111,7 +112,7 @@ public class AdsSystem {
 }
 
 /// <summary>
-/// Destroys the objects it spawned; it has spawned none.
+/// Destroys the objects it spawned (it has spawned none) and the objects handed to it.
 /// </summary>
 public class SpawnSystem {
 
@@ -121,5 +122,6 @@ public class SpawnSystem {
 
     public void DestroyObject(GameObject obj)
     {
+        Object.Destroy(obj);
     }
 }

@@ -13,6 +13,9 @@ public class GameTracking {
         return _instance;
     }
 
+    /// <summary>
+    /// No install tracking runs here, so no install was tracked from its first start.
+    /// </summary>
     public bool IsTrackedFromFirstInstall()
     {
         return false;
@@ -22,8 +25,12 @@ public class GameTracking {
     {
     }
 
+    /// <summary>
+    /// Logs the soft update to this version on the analytics path.
+    /// </summary>
     public void SendSoftUpdate(int version)
     {
+        MilenorAnalytics.Log("SoftUpdate_" + version);
     }
 }
 
@@ -75,7 +82,8 @@ public static class DefaultSocial {
 public static class DebugSettings {
 
     /// <summary>
-    /// Enables the debug-only actions, such as StageManager.DebugUnlockAllStages.
+    /// Enables the debug-only actions, such as StageManager.DebugUnlockAllStages: on in a
+    /// development build.
     /// </summary>
-    public static bool Mode;
+    public static bool Mode { get { return UnityEngine.Debug.isDebugBuild; } }
 }

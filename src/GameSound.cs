@@ -5,8 +5,17 @@ using UnityEngine;
 /// </summary>
 public static class G {
 
+    private static AudioSource _source;
+
+    /// <summary>
+    /// Plays the clip on one shared AudioSource, made on the first call.
+    /// </summary>
     public static void PlayOneShot(AudioClip clip)
     {
+        if (_source == null) {
+            _source = new GameObject("G").AddComponent<AudioSource>();
+        }
+        _source.PlayOneShot(clip);
     }
 }
 

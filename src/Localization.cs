@@ -89,8 +89,24 @@ public class TextMeshLocale : MonoBehaviour {
 
     public string requestedLocale;
 
+    private PostProcessFormattedTextDelegate _onPostProcessFormattedText;
+
     /// <summary>
-    /// Applied to the formatted text before it is shown.
+    /// Applied to the formatted text before it is shown; setting it shows the text again.
     /// </summary>
-    public PostProcessFormattedTextDelegate onPostProcessFormattedText;
+    public PostProcessFormattedTextDelegate onPostProcessFormattedText {
+        set { _onPostProcessFormattedText = value; Apply(); }
+    }
+
+    void Start () {
+        Apply();
+    }
+
+    /// <summary>
+    /// Shows the localized text of requestedLocale on the TextMesh of this object.
+    /// </summary>
+    private void Apply () {
+        string text = Localization.Get(requestedLocale);
+        GetComponent<TextMesh>().text = _onPostProcessFormattedText != null ? _onPostProcessFormattedText(text) : text;
+    }
 }

@@ -32,6 +32,11 @@ public static class Notifications {
             _size = size;
             _width = width;
         }
+
+        public override string ToString()
+        {
+            return _text;
+        }
     }
 
     /// <summary>
@@ -52,6 +57,11 @@ public static class Notifications {
             _icon = icon;
             _count = count;
             _parent = parent;
+        }
+
+        public override string ToString()
+        {
+            return _icon;
         }
     }
 }
@@ -88,7 +98,11 @@ public class NotificationManager : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Nothing renders here: the notification's text is logged.
+    /// </summary>
     public void Notify(Notifications.BaseNotificationArguments args)
     {
+        Debug.Log("Notification: " + args);
     }
 }

@@ -1,25 +1,34 @@
+using RENROREX.Misc;
+using RENROREX.Signals;
+
 /// <summary>
 /// The player's coins and items.
 /// </summary>
-public class PlayerData {
-
-    private int _coinCount;
+public class PlayerData : IChainListener {
 
     /// <summary>
-    /// The coin total: the sum of every ModifyCoinCount amount.
+    /// Listens on the game's signal for AddCurrencyEvent.
+    /// </summary>
+    public PlayerData()
+    {
+        DefaultInjections.injector.GetInstance<BubbleSignal>().AddListener(this);
+    }
+
+    /// <summary>
+    /// The saved coin total: the sum of every ModifyCoinCount amount.
     /// </summary>
     public int Coins {
-        get { return _coinCount; }
+        get { return DefaultSave.GetSaveValue<int>("Coins"); }
     }
 
     public int CoinDoublerCount { get; set; }
 
     /// <summary>
-    /// Nothing is recorded here yet: every stage gives an empty record.
+    /// The stage's record as Statistics keeps it.
     /// </summary>
     public Statistics.StageRecord GetStageRecord(string stageId)
     {
-        return default(Statistics.StageRecord);
+        return Statistics.Instance.GetStageRecord(stageId);
     }
 
     /// <summary>
@@ -27,7 +36,19 @@ public class PlayerData {
     /// </summary>
     public void ModifyCoinCount(int amount, bool notify)
     {
-        _coinCount += amount;
+        DefaultSave.SaveValue("Coins", Coins + amount);
+    }
+
+    /// <summary>
+    /// An AddCurrencyEvent adds its coins and bolts to the saved totals.
+    /// </summary>
+    public void Listen<T>(T message)
+    {
+        AddCurrencyEvent add = message as AddCurrencyEvent;
+        if (add != null) {
+            ModifyCoinCount(add.Currency.Coins, false);
+            DefaultSave.SaveValue("Bolts", DefaultSave.GetSaveValue<int>("Bolts") + add.Currency.Bolts);
+        }
     }
 }
 

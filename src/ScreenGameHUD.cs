@@ -7,7 +7,13 @@ public class ScreenGameHUD : MenuBase {
     {
     }
 
+    /// <summary>
+    /// Shows or hides the HUD's elements, its child objects; nothing animates here.
+    /// </summary>
     public void SetShowHUDElements(bool show, bool animate)
     {
+        foreach (UnityEngine.Transform element in transform) {
+            element.gameObject.SetActive(show);
+        }
     }
 }

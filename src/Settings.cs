@@ -1,5 +1,6 @@
 using UnityEngine;
 using RENROREX.Signals;
+using RENROREX.Misc;
 
 public class Settings : MonoBehaviour
 {
@@ -27,6 +28,7 @@ public class Settings : MonoBehaviour
 
 	void Awake()
 	{
+		_signal = DefaultInjections.injector.GetInstance<BubbleSignal>();
 		if (_instance == null)
 		{
 			_instance = this;
@@ -37,6 +39,11 @@ public class Settings : MonoBehaviour
 		}
 	}
 	
+	void Start()
+	{
+		UpgradeSoftlaunchSettings();
+	}
+
 	private void UpgradeSoftlaunchSettings()
 	{
 		

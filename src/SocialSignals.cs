@@ -7,6 +7,7 @@ public class AchievementCompleted
 
     public AchievementCompleted(Achievement ach)
     {
+        CompletedAchievement = ach;
     }
 
     public Achievement CompletedAchievement

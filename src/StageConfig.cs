@@ -70,7 +70,7 @@ public enum TreasureType {
 }
 
 /// <summary>
-/// Loads the content of a stage.
+/// Loads the content of a stage through the stage manager.
 /// </summary>
 public class Level {
 
@@ -87,14 +87,17 @@ public class Level {
 
     public void LoadStage(string id)
     {
+        StageManager.Manager.LoadStage(id);
     }
 
     public void LoadBossStage(string id)
     {
+        StageManager.Manager.LoadStage(id);
     }
 
     public void LoadChallengeStage(string id)
     {
+        StageManager.Manager.LoadStage(id);
     }
 }
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 // The half of the partial class StageManager that StageManager.cs leaves out.
 public partial class StageManager {
 
@@ -6,5 +8,19 @@ public partial class StageManager {
     /// </summary>
     public static StageManager Manager {
         get { return _manager; }
+    }
+
+    /// <summary>
+    /// The stage catalogue is read when the manager starts.
+    /// </summary>
+    void Start()
+    {
+        Stages = new Dictionary<string, StageInfo>();
+        LoadStages();
+    }
+
+    public void DestroyCurrentStage()
+    {
+        Destroy(_currentStageRoot);
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Leaderboards;
 using Worldmap;
 using RENROREX.Signals;
+using RENROREX.Misc;
+using Newtonsoft.Json;
 
 /// <summary>
 /// Keeps the flight, crash, coin and checkpoint counters per stage and for all time.
@@ -98,6 +100,8 @@ public class Statistics : MonoBehaviour, IChainListener {
 
     void Awake()
     {
+        _instance = this;
+        LoadStats();
     }
 
     void LoadConfig() {
@@ -122,8 +126,22 @@ public class Statistics : MonoBehaviour, IChainListener {
     {
     }
 
+    /// <summary>
+    /// Reads back the stage records that SaveRecord kept.
+    /// </summary>
     public void LoadStats()
     {
+        stageRecords = JsonConvert.DeserializeObject<Dictionary<string, StageRecord>>(DefaultSave.GetSaveValue<string>(StageRecordsKey) ?? "") ?? new Dictionary<string, StageRecord>();
+    }
+
+    /// <summary>
+    /// A stage never recorded gives an empty record.
+    /// </summary>
+    public StageRecord GetStageRecord(string stageId)
+    {
+        StageRecord r;
+        stageRecords.TryGetValue(stageId, out r);
+        return r;
     }
 
     public void SaveStats(string saveStage = "")
@@ -131,8 +149,21 @@ public class Statistics : MonoBehaviour, IChainListener {
     }
 
     StageRecord currentRecord;
+    const string StageRecordsKey = "StageRecords";
+
+    /// <summary>
+    /// Keeps the record under its stage's VisibleStageId with the stars it earns, and saves all
+    /// records. Earned stars stay earned.
+    /// </summary>
     void SaveRecord(StageRecord r, string key)
     {
+        StageInfo info = GameRoot.GetStageInfo(key);
+        r.bestProgress = System.Math.Max(r.bestProgress, r.finished ? 100 : LevelProgress);
+        r.earnedFirstStar |= r.finished;
+        r.earnedSecondStar |= info.count_distance ? info.GetBeatStarRequirement(r, 0) : info.GetBeatStarProgressRequirement(r, 0);
+        r.earnedThirdStar |= info.count_distance ? info.GetBeatStarRequirement(r, 1) : info.GetBeatStarProgressRequirement(r, 1);
+        stageRecords[key] = r;
+        DefaultSave.SaveValue(StageRecordsKey, JsonConvert.SerializeObject(stageRecords));
     }
 
 
@@ -147,6 +178,12 @@ public class Statistics : MonoBehaviour, IChainListener {
 
     public void SetStageStats(string stageId, float distance, int crashes, float flightTime, bool finished)
     {
+        StageRecord r = GetStageRecord(stageId);
+        r.distance = distance;
+        r.crashes = (uint)crashes;
+        r.flightTime = flightTime;
+        r.finished = finished;
+        SaveRecord(r, stageId);
     }
 
     public void SetCoinStats(string stageId, int coins, int coinsCollected) {

@@ -9,11 +9,15 @@ public static class Utils {
 
     public static void Assert (bool cond, string message)
     { 
+        if (!cond)
+            Debug.LogError(message);
     }
     public static void DebugLog(string message) {
+        Debug.Log(message);
     }
 
     public static void DebugLogWarning(string message) {
+        Debug.LogWarning(message);
     }
 
     /// <summary>
