@@ -64,6 +64,8 @@ public static class Player
             {
                 var child = new GameObject(field.Name);
                 child.transform.SetParent(owner.transform);
+                if (component is ScreenShop && type == typeof(GameObject))
+                    child.AddComponent<Collider>(); // the shop's buttons
                 value = type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (object)child.AddComponent(type.Name);
             }
             else

@@ -96,13 +96,13 @@ public static class GameRoot {
 }
 
 /// <summary>
-/// The ad networks; none is set up here.
+/// The ad service: initialized, with no ad network here.
 /// </summary>
 public class AdsSystem {
 
     public bool IsInitialized()
     {
-        return false;
+        return true;
     }
 
     public string[] AvailableNetworks()

@@ -23,6 +23,7 @@ public class GameTracking {
 
     public void SendNewAdsStatus(string[] networks)
     {
+        MilenorAnalytics.Log("AdsStatus", new System.Collections.Generic.Dictionary<string, string> { { "networks", string.Join(",", networks) } });
     }
 
     /// <summary>
@@ -53,6 +54,15 @@ public class GACustomEvent {
         _value = value;
         _extra = extra;
     }
+
+    /// <summary>
+    /// Logs the event on the analytics path.
+    /// </summary>
+    public void Log()
+    {
+        MilenorAnalytics.Log(_eventName, new System.Collections.Generic.Dictionary<string, string> {
+            { "category", _category }, { "key", _key }, { "value", _value.ToString() } });
+    }
 }
 
 /// <summary>
@@ -60,8 +70,12 @@ public class GACustomEvent {
 /// </summary>
 public static class EventManager {
 
+    /// <summary>
+    /// Every event goes at once, whatever immediately says.
+    /// </summary>
     public static void Send(GACustomEvent customEvent, bool immediately)
     {
+        customEvent.Log();
     }
 }
 

@@ -25,6 +25,16 @@ public class MailboxMessage {
     }
 
     public MailboxMessage(Dictionary<string, object> data) {
+        var json = new Milenor.JSONObjectHandler(MiniJSON.Json.Serialize(data));
+        Type = json["type"];
+        ID = json["id"];
+        SenderID = json["senderID"];
+        CreatorID = json["creatorID"];
+        Content = json["content"];
+        Cursor = json["cursor"];
+        Timestamp = long.Parse(json["timestamp"] ?? "0");
+        if (json["customContent"] != null)
+            CustomContent = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(json["customContent"]);
     }
 
     /// <summary>
@@ -33,48 +43,56 @@ public class MailboxMessage {
     internal string Type
     {
         set {
+            m_type = value;
         }
     }
 
     internal string ID
     {
         set {
+            m_id = value;
         }
     }
 
     internal string SenderID
     {
         set {
+            m_senderID = value;
         }
     }
 
     internal string CreatorID
     {
         set {
+            m_creatorID = value;
         }
     }
 
     internal string Content
     {
         set {
+            m_content = value;
         }
     }
 
     internal string Cursor
     {
         set {
+            m_cursor = value;
         }
     }
 
     internal long Timestamp 
     {
         set {
+            m_timestamp = value;
         }
     }
 
     internal Dictionary<string, string> CustomContent
     {
         set {
+            m_customContent = value;
         }
     }
 }

@@ -21,6 +21,7 @@ public class MilenorAgeGenderQuery: MonoBehaviour {
 	
 	public static void Show(bool cancellable, string titleText, CompletedHandler onCompleted, CancelledHandler onCancelled){
 		#if UNITY_IOS && !UNITY_EDITOR
+		_milenor_age_gender_query_set_callbacks (OnCompleted, OnCancelled);
 		_milenor_age_gender_query_show (cancellable, titleText, (IntPtr)GCHandle.Alloc (onCompleted), (IntPtr)GCHandle.Alloc (onCancelled));
 		#endif
 	}

@@ -95,6 +95,7 @@ public class MilenorAssets : MonoBehaviour {
 		Milenor.Debug.Log ("MilenorAssets - initialize called");
 		if (!_IsInitialized) {
 			_milenor_assets_initialize();
+			_milenor_assets_setCallbacks(OnAssetsLoadSuccess, OnAssetsError, OnAssetsProgress, OnAssetsMetadataCallback, OnAssetsMetadataErrorCallback);
 			_IsInitialized = true;
 		}
 		#else

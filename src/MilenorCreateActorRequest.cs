@@ -35,6 +35,7 @@ public class MilenorCreateActorRequest : MilenorActorRequest
 	protected override void _StartRequest()
 	{
 		#if UNITY_IOS && !UNITY_EDITOR
+		RegisterCallbacks();
 		_milenor_messaging_create_remote_actor(ref RemoteActor.Descriptor, RemoteActor.PermissionsToJson(this.m_permissions));
 		#endif		
 	}

@@ -19,6 +19,7 @@ public class MilenorDeleteActorRequest : MilenorActorRequest
 	protected override void _StartRequest()
 	{
 		#if UNITY_IOS && !UNITY_EDITOR
+		RegisterCallbacks();
 		_milenor_messaging_delete_remote_actor((IntPtr)RemoteActor.Descriptor.milenorActorInternalHandle);
 		#endif
 	}

@@ -98,13 +98,14 @@ public class MilenorFriends: MonoBehaviour {
 
 	public static void Initialize() {
 		#if UNITY_IOS && !UNITY_EDITOR
-		Milenor.Debug.Log ("MilenorAssets - initialize called");
+		Milenor.Debug.Log ("MilenorFriends - initialize called");
 		if (!_IsInitialized) {
+			_milenor_friends_setCallbacks(OnConnectSuccess, OnConnectError, OnIsConnectedSuccess, OnIsConnectedError, OnGetFriendsSuccess, OnGetFriendsError, onDisconnectSuccess, onDisconnectError);
 			_milenor_friends_initialize(null, 0);
 			_IsInitialized = true;
 		}
 		#else
-		Milenor.Debug.LogWarning ("MilenorAssets - initialize - not supported on platform");
+		Milenor.Debug.LogWarning ("MilenorFriends - initialize - not supported on platform");
 		#endif
 	}
 	

@@ -25,12 +25,18 @@ public class MilenorGameScore
 
 	public Dictionary<string, object> JSONFromGameScore()
 	{
-		return new Dictionary<string, object>();
+		return new Dictionary<string, object> { { "level", m_level }, { "accountId", m_accountId }, { "points", m_points }, { "properties", m_properties } };
 	}
 
 	public static MilenorGameScore GameScoreFromJSON(Dictionary<string, object> json)
 	{
-		return new MilenorGameScore();
+		var data = new JSONObjectHandler(MiniJSON.Json.Serialize(json));
+		var score = new MilenorGameScore(data["level"]);
+		score.AccountId = data["accountId"];
+		score.Points = long.Parse(data["points"] ?? "0");
+		if (data["properties"] != null)
+			score.Properties = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(data["properties"]);
+		return score;
 	}
 	
 	public string Level

@@ -244,6 +244,7 @@ public partial class MilenorIdentity
     {
         #if UNITY_IPHONE && !UNITY_EDITOR
         _milenor_identity_logout();
+        OnLoggedOut();
         #endif
     }
 

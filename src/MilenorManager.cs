@@ -109,6 +109,28 @@ public class MilenorManager : MonoBehaviour
 
     void Awake()
     {
+        // Unity's serializer gives the two fields an instance; here they may be left unset.
+        IdentityParams parameters = new IdentityParams(CustomConfiguration ?? DefaultConfiguration ?? new MilenorConfiguration(),
+                                                       CustomCredentials ?? ClientCredentials ?? new MilenorClientCredentials());
+        #if UNITY_EDITOR
+        bool shouldEnableAnalytics = UseAnalyticsInEditor;
+        #else
+        bool shouldEnableAnalytics = true;
+        #endif
+        _milenor_initializeSdk(ref parameters, shouldEnableAnalytics, null, null, System.IO.Directory.GetCurrentDirectory());
+        MilenorIdentity.Initialize();
+
+        _ServiceInitializationDictionary = new Dictionary<string, bool>();
+        var startupConfiguration = Resources.Load<MilenorStartupConfiguration>(MilenorStartupConfiguration.CONFIGURATIONS_PATH + MilenorStartupConfiguration.CONFIGURATION_DEFAULTNAME);
+        if (startupConfiguration != null)
+        {
+            foreach (var entry in startupConfiguration.ConfigurationEntries)
+                _ServiceInitializationDictionary[entry.ServiceName] = entry.IsEnabled;
+        }
+        _AddMilenorComponents();
+        foreach (var serviceName in ServiceNames)
+            _AddServiceIfEnabled(serviceName);
+        isInitialized = true;
     }
 
     void Update()

@@ -364,6 +364,7 @@ public partial class MilenorPayment : MonoBehaviour
         if (ProcessPurchaseSuccess != null)
         {
             Debug.Log (resp);
+            ProcessPurchaseSuccess.Invoke(new Purchase());
         }
     }
 

@@ -171,6 +171,13 @@ public class MilenorInitialization : MonoBehaviour {
     }
 
 	void Awake () {
+		if (initialized)
+			return;
+		initialized = true;
 
+		MilenorIdentity.Initialize();
+		MilenorIdentity.AddHandlerLoginSuccess(onLoginSuccess);
+		MilenorIdentity.AddHandlerLoginError(onLoginError);
+		MilenorIdentity.Login(MilenorIdentity.LoginMethod.AutomaticLoginMethod);
     }
 }

@@ -33,6 +33,7 @@ public class MilenorSocialNetworkProfile
 	{
 		set
 		{
+			m_avatarUrl = value;
 		}
 	}
 
@@ -40,6 +41,7 @@ public class MilenorSocialNetworkProfile
 	{
 		set
 		{
+			m_description = value;
 		}
 	}
 
@@ -47,6 +49,7 @@ public class MilenorSocialNetworkProfile
 	{
 		set
 		{
+			m_name = value;
 		}
 	}
 
@@ -54,6 +57,7 @@ public class MilenorSocialNetworkProfile
 	{
 		set
 		{
+			m_uid = value;
 		}
 	}
 
@@ -61,6 +65,7 @@ public class MilenorSocialNetworkProfile
 	{
 		set
 		{
+			m_socialNetwork = value;
 		}
 	}
 
@@ -70,5 +75,12 @@ public class MilenorSocialNetworkProfile
 
 	public MilenorSocialNetworkProfile(Milenor.MilenorLocalData data)
 	{
+		UID = data["uid"];
+		Name = data["name"];
+		AvatarUrl = data["avatarUrl"];
+		Description = data["description"];
+		string network = data["socialNetwork"];
+		if (network != null)
+			UserSocialNetwork = (SocialNetwork)int.Parse(network);
 	}
 }

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using AOT;
 using System.Runtime.CompilerServices;
+using Milenor;
 
 /// <summary>
 /// Interface to the Milenor storage API. A client will use this API to obtain information from the right
@@ -16,6 +17,7 @@ public class MilenorStorage : MonoBehaviour
 	{
 		public static void Get(string key, MilenorStorage.GetSuccessHandler onSuccess, MilenorStorage.GetErrorHandler onError)
 		{
+			StorageImpl.Get(StorageImpl.Scope.ClientWideScope, key, onSuccess, onError);
 		}
 		
 		/// <summary>
@@ -24,10 +26,12 @@ public class MilenorStorage : MonoBehaviour
 		/// </summary>
 		public static void Get(string[] accountIds, string key, MilenorStorage.GetByAccountIdHandler onSuccess, MilenorStorage.GetByAccountIdErrorHandler onError)
 		{
+			StorageImpl.Get(StorageImpl.Scope.ClientWideScope, accountIds, key, onSuccess, onError);
 		}
 		
 		public static void Set(string key, string value, MilenorStorage.SetSuccessHandler onSuccess, MilenorStorage.SetErrorHandler onError)
 		{
+			StorageImpl.Set(StorageImpl.Scope.ClientWideScope, key, value, onSuccess, onError);
 		}
 	}
 
@@ -38,14 +42,17 @@ public class MilenorStorage : MonoBehaviour
 	{
 		public static void Get(string key, MilenorStorage.GetSuccessHandler onSuccess, MilenorStorage.GetErrorHandler onError)
 		{
+			StorageImpl.Get(StorageImpl.Scope.UserWideScope, key, onSuccess, onError);
 		}
 		
 		public static void Get(string[] accountIds, string key, MilenorStorage.GetByAccountIdHandler onSuccess, MilenorStorage.GetByAccountIdErrorHandler onError)
 		{
+			StorageImpl.Get(StorageImpl.Scope.UserWideScope, accountIds, key, onSuccess, onError);
 		}
 		
 		public static void Set(string key, string value, MilenorStorage.SetSuccessHandler onSuccess, MilenorStorage.SetErrorHandler onError)
 		{
+			StorageImpl.Set(StorageImpl.Scope.UserWideScope, key, value, onSuccess, onError);
 		}
 	}
 	
@@ -56,14 +63,17 @@ public class MilenorStorage : MonoBehaviour
 	{
 		public static void Get(string key, MilenorStorage.GetSuccessHandler onSuccess, MilenorStorage.GetErrorHandler onError)
 		{
+			StorageImpl.Get(StorageImpl.Scope.DistributionChannelWideScope, key, onSuccess, onError);
 		}
 		
 		public static void Get(string[] accountIds, string key, MilenorStorage.GetByAccountIdHandler onSuccess, MilenorStorage.GetByAccountIdErrorHandler onError)
 		{
+			StorageImpl.Get(StorageImpl.Scope.DistributionChannelWideScope, accountIds, key, onSuccess, onError);
 		}
 		
 		public static void Set(string key, string value, MilenorStorage.SetSuccessHandler onSuccess, MilenorStorage.SetErrorHandler onError)
 		{
+			StorageImpl.Set(StorageImpl.Scope.DistributionChannelWideScope, key, value, onSuccess, onError);
 		}
 	}
 	
@@ -110,6 +120,7 @@ public class MilenorStorage : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
+		StorageImpl.Initialize();
 	}
 
 	/// <summary>
@@ -117,5 +128,6 @@ public class MilenorStorage : MonoBehaviour
 	/// </summary>
 	private void OnApplicationQuit()
 	{
+		StorageImpl.CleanupNativeStorage();
 	}
 }

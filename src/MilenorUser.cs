@@ -35,6 +35,10 @@ public class MilenorUser
 
 	private static bool _IsInitialized = false;
 
+	private static readonly GetAvatarSuccessInternalDelegate _onGetAvatarSuccess = OnGetAvatarSuccess;
+
+	private static readonly GetAvatarErrorInternalDelegate _onGetAvatarError = OnGetAvatarError;
+
 	private string m_accountId;
 
 	private string m_nickName;
@@ -51,9 +55,13 @@ public class MilenorUser
 
 	public MilenorUser(Milenor.JSONObjectHandler data)
 	{
+		AccountId = data["accountId"];
+		NickName = data["nickName"];
+		AvatarUrl = data["avatarUrl"];
+		Description = data["description"];
 	}
 
-	public MilenorUser(Dictionary<string, object> data)
+	public MilenorUser(Dictionary<string, object> data) : this(new Milenor.JSONObjectHandler(MiniJSON.Json.Serialize(data)))
 	{
 	}
 
@@ -61,6 +69,7 @@ public class MilenorUser
 	{
 		set
 		{
+			m_accountId = value;
 		}
 	}
 
@@ -68,6 +77,7 @@ public class MilenorUser
 	{
 		set
 		{
+			m_nickName = value;
 		}
 	}
 
@@ -75,6 +85,7 @@ public class MilenorUser
 	{
 		set
 		{
+			m_avatarUrl = value;
 		}
 	}
 
@@ -82,6 +93,7 @@ public class MilenorUser
 	{
 		set
 		{
+			m_description = value;
 		}
 	}
 
@@ -93,6 +105,7 @@ public class MilenorUser
 	{
 		set
 		{
+			m_socialNetworkProfiles = value;
 		}
 	}
 
@@ -101,10 +114,17 @@ public class MilenorUser
 	/// </summary>
 	public static void GetAvatar (string avatarUrl, GetAvatarSuccessDelegate onSuccess, GetAvatarErrorDelegate onError)
 	{
+		if (!_IsInitialized)
+		{
+			_milenor_user_setCallbacks(_onGetAvatarSuccess, _onGetAvatarError);
+			_IsInitialized = true;
+		}
+		_milenor_user_get_avatar_image(avatarUrl, GCHandle.ToIntPtr(GCHandle.Alloc(onSuccess)), GCHandle.ToIntPtr(GCHandle.Alloc(onError)));
 	}
 
 	private static void _FreeGCHandleForPtr (IntPtr ptrToBeFreed)
 	{
+		GCHandle.FromIntPtr(ptrToBeFreed).Free();
 	}
 
 	/// <summary>
@@ -113,10 +133,20 @@ public class MilenorUser
 	[MonoPInvokeCallbackAttribute (typeof(GetAvatarSuccessInternalDelegate))]
 	public static void OnGetAvatarSuccess (string path, int onSuccessPtr, int onErrorPtr)
 	{
+		var handler = (GetAvatarSuccessDelegate)GCHandle.FromIntPtr((IntPtr)onSuccessPtr).Target;
+		_FreeGCHandleForPtr((IntPtr)onSuccessPtr);
+		_FreeGCHandleForPtr((IntPtr)onErrorPtr);
+		if (handler != null)
+			handler(path);
 	}
 
 	[MonoPInvokeCallbackAttribute (typeof(GetAvatarErrorInternalDelegate))]
 	public static void OnGetAvatarError (int errorcode, string message, int onSuccessPtr, int onErrorPtr)
 	{
+		var handler = (GetAvatarErrorDelegate)GCHandle.FromIntPtr((IntPtr)onErrorPtr).Target;
+		_FreeGCHandleForPtr((IntPtr)onSuccessPtr);
+		_FreeGCHandleForPtr((IntPtr)onErrorPtr);
+		if (handler != null)
+			handler(errorcode, message);
 	}
 }

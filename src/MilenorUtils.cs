@@ -22,5 +22,6 @@ public class MilenorUtils
 	/// <param name="url">URL to replace</param>
 	public static void OverwriteServiceConfiguration(string name, string url)
 	{
+		_milenor_overwriteServiceConfiguration(name, url);
 	}
 }

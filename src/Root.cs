@@ -1,3 +1,5 @@
+using RENROREX.Misc;
+
 /// <summary>
 /// Shop settings: the coins and bolts each pack gives.
 /// </summary>
@@ -19,7 +21,10 @@ public static class Root {
     public static bool _boosts;
 
     /// <summary>
-    /// The wallet's money already turned into coins.
+    /// The wallet's money already turned into coins; saved, so it is paid only once.
     /// </summary>
-    public static long _consumedCommonCoin;
+    public static long _consumedCommonCoin {
+        get { return DefaultSave.GetSaveValue<long>("CONSUMED_COMMON_COIN"); }
+        set { DefaultSave.SaveValue("CONSUMED_COMMON_COIN", value); }
+    }
 }

@@ -18,6 +18,7 @@ public class SocialAvatar : MonoBehaviour {
 		score = s;
 		avatarFethed = false;
 		GetComponent<SpriteRenderer>().sprite = randomBackgrounds[pack];
+		MilenorUser.GetAvatar(score.AvatarUrl, OnAvatarFetched, OnAvatarError);
 	}
 
 	private void OnAvatarFetched(string data)

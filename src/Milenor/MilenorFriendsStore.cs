@@ -19,7 +19,7 @@ namespace Milenor {
 		[DllImport("__Internal")]
 		private static extern string _milenor_friends_store_get_social_network_friends(MilenorSocialNetworkProfile.SocialNetwork socialNetwork, int maxNumber, string excludedUids);
 		
-		private static void EnsureStore() {
+		internal static void EnsureStore() {
 			if (!_IsCreated) {
 				#if UNITY_IOS && !UNITY_EDITOR
 				_milenor_friends_store_create(OnRefreshed);
@@ -55,6 +55,7 @@ public class MilenorFriendsStore: MonoBehaviour {
 					_refreshedEvent = value;
 				}
 			}
+			Milenor.MilenorFriendsStoreImpl.EnsureStore();
 		}
 		
 		remove

@@ -10,6 +10,7 @@ using Milenor;
 public class MilenorLeaderboardScore
 {
 	public uint Rank { internal set { m_rank = value; } get { return m_rank; } }
+	internal MilenorGameScore Score { set { m_score = value; } }
 	private uint m_rank;
 	private MilenorGameScore m_score;
 
@@ -167,7 +168,7 @@ namespace Milenor
 		public static void SubmitScores(List<MilenorGameScore> scores, MilenorLeaderboard.SubmitScoreSuccessHandler onSuccess, MilenorLeaderboard.ErrorHandler onError)
 		{
 			#if UNITY_IPHONE && !UNITY_EDITOR
-			var scoresAsJson = MiniJSON.Json.Serialize(scores);
+			var scoresAsJson = MiniJSON.Json.Serialize(scores.ConvertAll(score => score.JSONFromGameScore()));
 			
 			IntPtr onSuccessPtr = GCHandle.ToIntPtr(GCHandle.Alloc(onSuccess));
 			IntPtr onErrorPtr = GCHandle.ToIntPtr(GCHandle.Alloc(onError));
@@ -245,6 +246,7 @@ namespace Milenor
 					
 					var lScore = new MilenorLeaderboardScore();
 					lScore.Rank = Convert.ToUInt32 (ranks.Count + 1);
+					lScore.Score = gameScore;
 					scores.Add (lScore);
 					ranks.Add (0);
 				}
@@ -282,7 +284,7 @@ namespace Milenor
 			var score = MilenorGameScore.GameScoreFromJSON (scoresById);
 			
 			MilenorLeaderboard.FetchScoreSuccessHandler handler = (MilenorLeaderboard.FetchScoreSuccessHandler)GCHandle.FromIntPtr(onSuccessPtr).Target;
-			handler(new MilenorLeaderboardScore());
+			handler(new MilenorLeaderboardScore { Score = score });
 			
 			_FreeGCHandleForPtr(onSuccessPtr);
 			_FreeGCHandleForPtr(onErrorPtr);

@@ -50,17 +50,27 @@ namespace Milenor
 		
 		static bool _IsInitialized = false;
 
+		static readonly GetCallbackDispatcher _onGetSuccess = OnGetSuccess;
+		static readonly GetErrorCallbackDispatcher _onGetError = OnGetError;
+		static readonly SetCallbackDispatcher _onSetSuccess = OnSetSuccess;
+		static readonly SetErrorCallbackDispatcher _onSetError = OnSetError;
+		static readonly GetByAccountIdCallbackDispatcher _onGetByAccountIdSuccess = OnGetByAccountIdSuccess;
+		static readonly GetByAccountIdErrorCallbackDispatcher _onGetByAccountIdError = OnGetByAccountIdError;
+
 		/// <summary>
 		/// Initializes the storage backend.
 		/// </summary>
 		public static void Initialize()
 		{
-
+			if (_IsInitialized) return;
+			_milenor_storage_setCallbacks(_onGetSuccess, _onGetError, _onSetSuccess, _onSetError, _onGetByAccountIdSuccess, _onGetByAccountIdError);
+			_IsInitialized = true;
 		}
 		
 		public static void CleanupNativeStorage()
 		{
-	
+			_milenor_storage_destroy();
+			_IsInitialized = false;
 		}
 		
 		/// <summary>
@@ -77,7 +87,8 @@ namespace Milenor
 		/// </param>
 		public static void Get(Scope scope, string key, MilenorStorage.GetSuccessHandler onSuccess, MilenorStorage.GetErrorHandler onError)
 		{
-	
+			Initialize();
+			_milenor_storage_get(scope, key, GCHandle.ToIntPtr(GCHandle.Alloc(onSuccess)), GCHandle.ToIntPtr(GCHandle.Alloc(onError)));
 		}
 		
 		/// <summary>
@@ -97,7 +108,8 @@ namespace Milenor
 		/// </param>
 		public static void Set(Scope scope, string key, string value, MilenorStorage.SetSuccessHandler onSuccess, MilenorStorage.SetErrorHandler onError)
 		{
-		
+			Initialize();
+			_milenor_storage_set(scope, key, value, GCHandle.ToIntPtr(GCHandle.Alloc(onSuccess)), GCHandle.ToIntPtr(GCHandle.Alloc(onError)));
 		}
 		
 		/// <summary>
@@ -114,7 +126,8 @@ namespace Milenor
 		/// </param>
 		public static void Get(Scope scope, string[] accountIds, string key, MilenorStorage.GetByAccountIdHandler onSuccess, MilenorStorage.GetByAccountIdErrorHandler onError)
 		{
-	
+			Initialize();
+			_milenor_storage_get_by_accountId(scope, String.Join(",", accountIds), key, GCHandle.ToIntPtr(GCHandle.Alloc(onSuccess)), GCHandle.ToIntPtr(GCHandle.Alloc(onError)));
 		}
 	
 		//------------------------------
@@ -153,7 +166,18 @@ namespace Milenor
 	
 		private static void _FreeGCHandleForPtr(IntPtr ptrToBeFreed)
 		{
-		
+			GCHandle.FromIntPtr(ptrToBeFreed).Free();
+		}
+
+		/// <summary>
+		/// The handler behind handlerPtr, after both handles of the request are freed.
+		/// </summary>
+		private static T _TakeHandler<T>(int handlerPtr, int onSuccessPtr, int onErrorPtr) where T : class
+		{
+			T handler = GCHandle.FromIntPtr((IntPtr)handlerPtr).Target as T;
+			_FreeGCHandleForPtr((IntPtr)onSuccessPtr);
+			_FreeGCHandleForPtr((IntPtr)onErrorPtr);
+			return handler;
 		}
 	
 		/// <summary>
@@ -163,7 +187,7 @@ namespace Milenor
 		[MonoPInvokeCallback(typeof(GetCallbackDispatcher))]
 		public static void OnGetSuccess(string key, string value, int onSuccessPtr, int onErrorPtr)
 		{
-	
+			_TakeHandler<MilenorStorage.GetSuccessHandler>(onSuccessPtr, onSuccessPtr, onErrorPtr)?.Invoke(key, value);
 		}
 	
 		/// <summary>
@@ -173,13 +197,13 @@ namespace Milenor
 		[MonoPInvokeCallback(typeof(GetErrorCallbackDispatcher))]
 		public static void OnGetError(string key, int errorCode, int onSuccessPtr, int onErrorPtr)
 		{
-
+			_TakeHandler<MilenorStorage.GetErrorHandler>(onErrorPtr, onSuccessPtr, onErrorPtr)?.Invoke(key, (MilenorStorage.Error)errorCode);
 		}
 	
 		[MonoPInvokeCallback(typeof(SetCallbackDispatcher))]
 		public static void OnSetSuccess(string key, int onSuccessPtr, int onErrorPtr)
 		{
-
+			_TakeHandler<MilenorStorage.SetSuccessHandler>(onSuccessPtr, onSuccessPtr, onErrorPtr)?.Invoke(key);
 		}
 	
 		/// <summary>
@@ -188,7 +212,7 @@ namespace Milenor
 		[MonoPInvokeCallback(typeof(SetErrorCallbackDispatcher))]
 		public static void OnSetError(string key, int errorCode, string localValue, string remoteValue, int onSuccessPtr, int onErrorPtr)
 		{
-
+			_TakeHandler<MilenorStorage.SetErrorHandler>(onErrorPtr, onSuccessPtr, onErrorPtr)?.Invoke(key, (MilenorStorage.Error)errorCode, localValue, remoteValue);
 		}
 	
 		/// <summary>
@@ -198,13 +222,13 @@ namespace Milenor
 		[MonoPInvokeCallback(typeof(GetByAccountIdCallbackDispatcher))]
 		public static void OnGetByAccountIdSuccess(string key, string accountData, int onSuccessPtr, int onErrorPtr)
 		{
-
+			_TakeHandler<MilenorStorage.GetByAccountIdHandler>(onSuccessPtr, onSuccessPtr, onErrorPtr)?.Invoke(key, Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, string>>(accountData));
 		}
 	
 		[MonoPInvokeCallback(typeof(GetByAccountIdErrorCallbackDispatcher))]
 		public static void OnGetByAccountIdError(string key, int errorCode, int onSuccessPtr, int onErrorPtr)
 		{
-
+			_TakeHandler<MilenorStorage.GetByAccountIdErrorHandler>(onErrorPtr, onSuccessPtr, onErrorPtr)?.Invoke(key, (MilenorStorage.Error)errorCode);
 		}
 	}
 }

@@ -44,6 +44,15 @@ public class MilenorActorProxy
 
     public event Action<MilenorActorProxy, Error> OnActorDeletionError;
 
+    // Raised by MilenorMessagingImpl with the messaging service's answers.
+    internal void Created() { if (OnActorCreated != null) OnActorCreated(this); }
+
+    internal void CreationFailed(Error error) { if (OnActorCreationError != null) OnActorCreationError(this, error); }
+
+    internal void Deleted() { if (OnActorDeleted != null) OnActorDeleted(this); }
+
+    internal void DeletionFailed(Error error) { if (OnActorDeletionError != null) OnActorDeletionError(this, error); }
+
     /// <summary>
     /// {"key":"Permission name",...}; "{}" for no permissions.
     /// </summary>

@@ -15,6 +15,14 @@ public abstract class MilenorActorRequest
     protected abstract void _StartRequest();
 
     /// <summary>
+    /// Sends the request; its result reaches RemoteActor's events before this returns.
+    /// </summary>
+    public void Start()
+    {
+        MilenorMessagingImpl.Run(RemoteActor, _StartRequest);
+    }
+
+    /// <summary>
     /// Keeps the actor a result reported as the request's actor.
     /// </summary>
     protected void Save(MilenorActorProxy actor)

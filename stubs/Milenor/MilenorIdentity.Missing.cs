@@ -1,7 +1,7 @@
 // Stand-in for the Milenor SDK's missing managed part: the members of the partial class
 // MilenorIdentity that src/MilenorIdentity.cs uses or its callers (ScreenShop) call but that
-// are not in src: the signed-in user's status and profile, the Add*Handler subscriptions and
-// the credentials of the signed-in user.
+// are not in src: the signed-in user's status and profile, the Add*Handler subscriptions, the
+// credentials of the signed-in user and the configuration parameters.
 using System.Text;
 
 public partial class MilenorIdentity
@@ -53,6 +53,19 @@ public partial class MilenorIdentity
         SuccessHandler handler = LoggedOut;
         if (handler != null)
             handler();
+    }
+
+    /// <summary>
+    /// The SDK's configuration parameter named key: the identity parameter of that name, or what
+    /// MilenorUtils.OverwriteServiceConfiguration set for it; null when neither is set.
+    /// </summary>
+    public static string GetConfigurationParameter(string key)
+    {
+        #if UNITY_IPHONE && !UNITY_EDITOR
+        return _milenor_identity_get_configuration_parameter(key);
+        #else
+        return null;
+        #endif
     }
 
     /// <summary>

@@ -1,9 +1,11 @@
 // Stand-in for the Milenor SDK's missing managed part: the members of the partial class
 // MilenorPayment that src/MilenorPayment.cs and its callers (ScreenShop) use but that are not
-// in src: IsSupported, the Add*Handler* subscriptions to the existing Process* events, and
-// the billing, wallet and consume requests.
+// in src: IsSupported, the Add*Handler* subscriptions to the existing Process* events, the
+// saved purchases, and the billing, wallet, purchase and consume requests.
 using System;
 using System.Collections.Generic;
+using System.Text;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 public partial class MilenorPayment
@@ -16,13 +18,22 @@ public partial class MilenorPayment
     }
 
     /// <summary>
-    /// The purchases kept on the device that still wait to be consumed. The SDK hands no
-    /// purchase data to the managed side (its callbacks carry empty Purchase values), so there
-    /// are none to give back: a new, empty list.
+    /// The paid purchases that still wait to be consumed: the SDK's vouchers, each named by
+    /// its purchase's transaction id.
     /// </summary>
     public static List<Purchase> GetSavedPurchases()
     {
-        return new List<Purchase>();
+        var purchases = new List<Purchase>();
+        var vouchers = new StringBuilder(4096);
+        _milenor_payment_get_vouchers(vouchers, vouchers.Capacity);
+        foreach (JToken voucher in JArray.Parse(vouchers.ToString()))
+        {
+            var purchase = new Purchase();
+            purchase.transactionID = (string)voucher["voucherId"];
+            purchase.productID = (string)voucher["productId"];
+            purchases.Add(purchase);
+        }
+        return purchases;
     }
 
     // Initialization
@@ -63,9 +74,12 @@ public partial class MilenorPayment
 
     // Consume (ScreenShop's restore flow: it consumes the saved purchases)
 
+    /// <summary>
+    /// The handler gets "SUCCESS" once a voucher is consumed (its money is then in the wallet).
+    /// </summary>
     public static void AddBillingConsumeHandlerOnComplete(Action<string> handler)
     {
-        ProcessConsumeVoucherSuccess += handler;
+        ProcessConsumeVoucherSuccess += voucherId => handler("SUCCESS");
     }
 
     /// <summary>
@@ -106,6 +120,17 @@ public partial class MilenorPayment
         if (!_milenor_payment_fetch(OnFetchSuccessMsg, OnFetchErrorMsg))
         {
             Debug.Log("MilenorPayment: wallet fetch NOT started");
+        }
+    }
+
+    /// <summary>
+    /// Buys the product; the answer comes through ProcessPurchaseSuccess or ProcessPurchaseError.
+    /// </summary>
+    public static void PurchaseRequest(string productId)
+    {
+        if (!_milenor_payment_purchase_product(productId, OnPurchaseSuccessMsg, OnPurchaseErrorMsg, OnPurchaseProgressMsg))
+        {
+            Debug.Log("MilenorPayment: purchase NOT started");
         }
     }
 

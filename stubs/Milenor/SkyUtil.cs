@@ -1,8 +1,6 @@
 // Stand-in for the Milenor SDK's missing managed part: SkyUtil, the JSON conversions of the
 // assets service (over Newtonsoft.Json) and the screen size handed to the channel view.
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Milenor;
@@ -59,28 +57,11 @@ public class SkyUtil
 
     public static int GetScreenWidth()
     {
-        return ReadScreenSize("width");
+        return UnityEngine.Screen.width;
     }
 
     public static int GetScreenHeight()
     {
-        return ReadScreenSize("height");
-    }
-
-    // UnityEngine.Screen.width/height when the engine provides them; 0 (no display) otherwise.
-    // The engine stand-in may not declare Screen, so it is looked up rather than named.
-    private static int ReadScreenSize(string propertyName)
-    {
-        Type screen = Type.GetType("UnityEngine.Screen, UnityEngine");
-        if (screen == null)
-        {
-            return 0;
-        }
-        PropertyInfo property = screen.GetProperty(propertyName, BindingFlags.Public | BindingFlags.Static);
-        if (property == null || property.PropertyType != typeof(int))
-        {
-            return 0;
-        }
-        return (int)property.GetValue(null, null);
+        return UnityEngine.Screen.height;
     }
 }

@@ -88,6 +88,14 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>No display is here: the size the game's menus are laid out for.</summary>
+    public static class Screen
+    {
+        public static int width { get { return 800; } }
+
+        public static int height { get { return 480; } }
+    }
+
     public struct Mathf
     {
         public static float Floor(float f)

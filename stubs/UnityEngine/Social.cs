@@ -10,11 +10,8 @@ namespace UnityEngine
 {
     public static class Social
     {
-        /// <summary>The Game Center stand-in (a GameCenterStandIn).</summary>
-        public static ISocialPlatform Active
-        {
-            get { return GameCenterStandIn.Instance; }
-        }
+        /// <summary>The Game Center stand-in (a GameCenterStandIn) unless another platform is set, as Unity allows.</summary>
+        public static ISocialPlatform Active { get; set; } = GameCenterStandIn.Instance;
     }
 }
 

@@ -236,9 +236,15 @@ void _milenor_identity_get_user_profile(char *buf, int bufLength)
     copy_out(buf, bufLength, identity_signed_in() ? g_identity.name : "");
 }
 
+/* The signed-in account's id, "" when nobody is signed in. */
+static const char *current_account(void)
+{
+    return identity_signed_in() ? g_identity.accountId : "";
+}
+
 void _milenor_identity_getSharedAccountId(char *buf, int bufLength)
 {
-    copy_out(buf, bufLength, identity_signed_in() ? g_identity.accountId : "");
+    copy_out(buf, bufLength, current_account());
 }
 
 void _milenor_identity_logged_in_social_network(char *buf, int bufLength)
@@ -485,7 +491,7 @@ static entry *g_storage;
 
 static const char *storage_owner(int scope)
 {
-    return scope == SCOPE_USER && identity_signed_in() ? g_identity.accountId : "";
+    return scope == SCOPE_USER ? current_account() : "";
 }
 
 void _milenor_storage_setCallbacks(milenor_storage_get_cb get, milenor_storage_get_err_cb getError,
@@ -560,4 +566,543 @@ void _milenor_storage_set(int scope, const char *key, const char *value, void *o
     put_entry(&g_storage, scope, storage_owner(scope), key, value);
     if (g_storageCb.set != NULL)
         g_storageCb.set(key, (int)(intptr_t)onSuccess, (int)(intptr_t)onError);
+}
+
+/* ---- leaderboard (native-contract.md §6) ---------------------------- */
+
+enum { LB_NO_SUCH_LEVEL = 1, LB_MALFORMED = 2 };
+
+typedef void (*milenor_lb_submit_ok_cb)(void *onSuccessPtr, void *onErrorPtr);
+typedef void (*milenor_lb_json_ok_cb)(const char *json, void *onSuccessPtr, void *onErrorPtr);
+typedef void (*milenor_lb_error_cb)(int errorCode, void *onSuccessPtr, void *onErrorPtr);
+
+typedef struct MilenorLeaderboardQueryParam {
+    const char *leaderboardId;
+    const char *level;
+    const char *accountIds;
+    int32_t offset;
+    uint32_t limit;
+} MilenorLeaderboardQueryParam;
+
+static struct {
+    milenor_lb_submit_ok_cb submitted;
+    milenor_lb_json_ok_cb matchmade, fetchedScore, fetchedScores, queried;
+    milenor_lb_error_cb error;
+} g_lbCb;
+
+/* The best score submitted by each account for each level (submissions name no leaderboard). */
+typedef struct score {
+    char *level, *account, *properties;
+    long long points;
+    struct score *next;
+} score;
+
+static score *g_scores;
+
+void _milenor_leaderboard_initalize(void)
+{
+}
+
+void _milenor_leaderboard_set_callbacks(milenor_lb_submit_ok_cb submitScoreSuccess, milenor_lb_json_ok_cb matchmakeSuccess,
+                                        milenor_lb_json_ok_cb fetchScoreSuccess, milenor_lb_json_ok_cb fetchScoresSuccess,
+                                        milenor_lb_json_ok_cb queryScoresSuccess, milenor_lb_error_cb error)
+{
+    g_lbCb.submitted = submitScoreSuccess;
+    g_lbCb.matchmade = matchmakeSuccess;
+    g_lbCb.fetchedScore = fetchScoreSuccess;
+    g_lbCb.fetchedScores = fetchScoresSuccess;
+    g_lbCb.queried = queryScoresSuccess;
+    g_lbCb.error = error;
+}
+
+void _milenor_leaderboard_destroy(void)
+{
+}
+
+static void lb_fail(int code, void *onSuccess, void *onError)
+{
+    if (g_lbCb.error != NULL)
+        g_lbCb.error(code, onSuccess, onError);
+}
+
+static void lb_json(milenor_lb_json_ok_cb ok, char *json, void *onSuccess, void *onError)
+{
+    if (ok != NULL)
+        ok(json, onSuccess, onError);
+    free(json);
+}
+
+/* Keeps the score object at p for the signed-in account; 0, or the error code. */
+static int lb_keep(const char *p)
+{
+    const char *levelEnd, *pointsEnd, *propertiesEnd, *level, *points, *properties;
+    char *name, *stop = NULL;
+    long long value = 0;
+    score *s;
+
+    level = json_member(p, "level", &levelEnd);
+    points = json_member(p, "points", &pointsEnd);
+    properties = json_member(p, "properties", &propertiesEnd);
+    name = level != NULL ? json_text(level, levelEnd) : NULL;
+    if (points != NULL)
+        value = strtoll(points, &stop, 10);
+    if (name == NULL || points == NULL || stop != pointsEnd) {
+        free(name);
+        return LB_MALFORMED;
+    }
+    for (s = g_scores; s != NULL; s = s->next)
+        if (strcmp(s->level, name) == 0 && strcmp(s->account, current_account()) == 0)
+            break;
+    if (s == NULL) {
+        s = calloc(1, sizeof *s);
+        s->level = name;
+        keep_string(&s->account, current_account());
+        s->points = LLONG_MIN;
+        s->next = g_scores;
+        g_scores = s;
+    } else {
+        free(name);
+    }
+    if (value >= s->points) {
+        s->points = value;
+        free(s->properties);
+        s->properties = properties != NULL && *properties == '{' ? strndup(properties, (size_t)(propertiesEnd - properties))
+                                                                 : strdup("{}");
+    }
+    return 0;
+}
+
+static void lb_write(FILE *f, const score *s)
+{
+    fputs("{\"level\":", f);
+    json_str(f, s->level);
+    fputs(",\"accountId\":", f);
+    json_str(f, s->account);
+    fprintf(f, ",\"points\":%lld,\"properties\":%s}", s->points, s->properties);
+}
+
+static int lb_higher(const void *a, const void *b)
+{
+    long long x = (*(score *const *)a)->points, y = (*(score *const *)b)->points;
+
+    return x < y ? 1 : x > y ? -1 : 0;
+}
+
+/* Answers the level's scores ranked, as {"accountId":[score],...}: those of the accounts in ids
+ * (all when NULL), from position first (counted from the signed-in account's rank when
+ * aroundMe), at most limit. NoSuchLevel when no score of the level is kept. */
+static void lb_answer(milenor_lb_json_ok_cb ok, const char *level, const char *ids, long first, uint32_t limit,
+                      int aroundMe, void *onSuccess, void *onError)
+{
+    score **ranked = NULL, *s;
+    char *json = NULL;
+    size_t length;
+    FILE *f;
+    long n = 0, i, position = 0;
+    uint32_t count = 0;
+
+    for (s = g_scores; s != NULL && level != NULL; s = s->next)
+        if (strcmp(s->level, level) == 0) {
+            ranked = realloc(ranked, (size_t)(n + 1) * sizeof *ranked);
+            ranked[n++] = s;
+        }
+    if (n == 0) {
+        lb_fail(LB_NO_SUCH_LEVEL, onSuccess, onError);
+        return;
+    }
+    qsort(ranked, (size_t)n, sizeof *ranked, lb_higher);
+    for (i = 0; i < n && aroundMe; i++)
+        if (strcmp(ranked[i]->account, current_account()) == 0)
+            first += i;
+    f = open_memstream(&json, &length);
+    fputc('{', f);
+    for (i = 0; i < n && count < limit; i++) {
+        if ((ids != NULL && !in_list(ids, ranked[i]->account)) || position++ < first)
+            continue;
+        fputs(count++ ? "," : "", f);
+        json_str(f, ranked[i]->account);
+        fputs(":[", f);
+        lb_write(f, ranked[i]);
+        fputc(']', f);
+    }
+    fputc('}', f);
+    fclose(f);
+    free(ranked);
+    lb_json(ok, json, onSuccess, onError);
+}
+
+static void lb_submitted(int code, void *onSuccess, void *onError)
+{
+    if (code != 0)
+        lb_fail(code, onSuccess, onError);
+    else if (g_lbCb.submitted != NULL)
+        g_lbCb.submitted(onSuccess, onError);
+}
+
+int64_t _milenor_leaderboard_submit_score(const char *scoreJson, void *onSuccess, void *onError)
+{
+    lb_submitted(scoreJson != NULL ? lb_keep(scoreJson) : LB_MALFORMED, onSuccess, onError);
+    return 0;
+}
+
+/* Keeps each score of the array in turn; the first malformed one ends the request. */
+int64_t _milenor_leaderboard_submit_scores(const char *scoresJson, void *onSuccess, void *onError)
+{
+    const char *p = scoresJson != NULL ? json_ws(scoresJson) : "", *end;
+    int code = *p == '[' ? 0 : LB_MALFORMED;
+
+    if (code == 0)
+        p = json_ws(p + 1);
+    while (code == 0 && *p != ']') {
+        end = json_end(p);
+        code = end != NULL ? lb_keep(p) : LB_MALFORMED;
+        if (code == 0 && *(p = json_ws(end)) == ',')
+            p = json_ws(p + 1);
+        else if (code == 0 && *p != ']')
+            code = LB_MALFORMED;
+    }
+    lb_submitted(code, onSuccess, onError);
+    return 0;
+}
+
+int64_t _milenor_leaderboard_matchmake(const char *leaderboardId, const char *level, int32_t offset, uint32_t limit,
+                                       void *onSuccess, void *onError)
+{
+    (void)leaderboardId;
+    lb_answer(g_lbCb.matchmade, level, NULL, offset, limit, 1, onSuccess, onError);
+    return 0;
+}
+
+/* The signed-in account's score of the level. */
+int64_t _milenor_leaderboard_fetch_score(const char *leaderboardId, const char *level, void *onSuccess, void *onError)
+{
+    char *json = NULL;
+    size_t length;
+    FILE *f;
+    score *s;
+
+    (void)leaderboardId;
+    for (s = g_scores; s != NULL && level != NULL; s = s->next)
+        if (strcmp(s->level, level) == 0 && strcmp(s->account, current_account()) == 0)
+            break;
+    if (s == NULL) {
+        lb_fail(LB_NO_SUCH_LEVEL, onSuccess, onError);
+        return 0;
+    }
+    f = open_memstream(&json, &length);
+    lb_write(f, s);
+    fclose(f);
+    lb_json(g_lbCb.fetchedScore, json, onSuccess, onError);
+    return 0;
+}
+
+int64_t _milenor_leaderboard_fetch_scores(const char *accountIds, const char *leaderboardId, const char *level,
+                                          void *onSuccess, void *onError)
+{
+    (void)leaderboardId;
+    lb_answer(g_lbCb.fetchedScores, level, accountIds != NULL ? accountIds : "", 0, UINT32_MAX, 0, onSuccess, onError);
+    return 0;
+}
+
+int64_t _milenor_leaderboard_query_scores(MilenorLeaderboardQueryParam *param, void *onSuccess, void *onError)
+{
+    if (param == NULL)
+        lb_fail(LB_MALFORMED, onSuccess, onError);
+    else
+        lb_answer(g_lbCb.queried, param->level, param->accountIds, param->offset, param->limit, 0, onSuccess, onError);
+    return 0;
+}
+
+/* ---- friends and friends store (native-contract.md §7, §8) ---------- */
+
+enum { FR_CONNECTION_FAILED = 3, FR_NO_PROFILE = 2 };
+
+typedef void (*milenor_fr_connect_ok_cb)(const char *connectedDataJson, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_fr_connect_err_cb)(int network, int errorCode, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_fr_isconn_ok_cb)(const char *profileInIdentityJson, const char *profileInDeviceJson,
+                                        int network, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_fr_isconn_err_cb)(const char *profileInIdentityJson, const char *profileInDeviceJson,
+                                         int network, int errorCode, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_fr_friends_ok_cb)(const char *friendsArrayJson, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_fr_friends_err_cb)(int errorCode, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_fr_disc_cb)(int network, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_friends_store_refreshed_cb)(void);
+
+static struct {
+    milenor_fr_connect_ok_cb connected;
+    milenor_fr_connect_err_cb connectError;
+    milenor_fr_isconn_ok_cb isConnected;
+    milenor_fr_isconn_err_cb isConnectedError;
+    milenor_fr_friends_ok_cb friends;
+    milenor_fr_friends_err_cb friendsError;
+    milenor_fr_disc_cb disconnected, disconnectError;
+    milenor_friends_store_refreshed_cb storeRefreshed;
+} g_friendsCb;
+
+void _milenor_friends_setCallbacks(milenor_fr_connect_ok_cb connectSuccess, milenor_fr_connect_err_cb connectError,
+                                   milenor_fr_isconn_ok_cb isConnectedSuccess, milenor_fr_isconn_err_cb isConnectedError,
+                                   milenor_fr_friends_ok_cb friendsSuccess, milenor_fr_friends_err_cb friendsError,
+                                   milenor_fr_disc_cb disconnectSuccess, milenor_fr_disc_cb disconnectError)
+{
+    g_friendsCb.connected = connectSuccess;
+    g_friendsCb.connectError = connectError;
+    g_friendsCb.isConnected = isConnectedSuccess;
+    g_friendsCb.isConnectedError = isConnectedError;
+    g_friendsCb.friends = friendsSuccess;
+    g_friendsCb.friendsError = friendsError;
+    g_friendsCb.disconnected = disconnectSuccess;
+    g_friendsCb.disconnectError = disconnectError;
+}
+
+void _milenor_friends_initialize(const int32_t *networks, int32_t size)
+{
+    (void)networks;
+    (void)size;
+}
+
+void _milenor_friends_destroy(void)
+{
+}
+
+/* No social network is here: connecting fails, no profile is connected, there are no friends. */
+void _milenor_friends_connect(void *onSuccess, void *onError, int socialNetwork)
+{
+    if (g_friendsCb.connectError != NULL)
+        g_friendsCb.connectError(socialNetwork, FR_CONNECTION_FAILED, (int)(intptr_t)onSuccess, (int)(intptr_t)onError);
+}
+
+void _milenor_friends_is_connected(void *onSuccess, void *onError, int socialNetwork)
+{
+    if (g_friendsCb.isConnectedError != NULL)
+        g_friendsCb.isConnectedError("{}", "{}", socialNetwork, FR_NO_PROFILE, (int)(intptr_t)onSuccess,
+                                     (int)(intptr_t)onError);
+}
+
+void _milenor_friends_get_friends(void *onSuccess, void *onError)
+{
+    if (g_friendsCb.friends != NULL)
+        g_friendsCb.friends("[]", (int)(intptr_t)onSuccess, (int)(intptr_t)onError);
+}
+
+void _milenor_friends_disconnect(void *onSuccess, void *onError, int socialNetwork)
+{
+    if (g_friendsCb.disconnectError != NULL)
+        g_friendsCb.disconnectError(socialNetwork, (int)(intptr_t)onSuccess, (int)(intptr_t)onError);
+}
+
+/* The store is filled (with no friends) as it is created. */
+void _milenor_friends_store_create(milenor_friends_store_refreshed_cb refreshed)
+{
+    g_friendsCb.storeRefreshed = refreshed;
+    if (refreshed != NULL)
+        refreshed();
+}
+
+char *_milenor_friends_store_get_friend(const char *accountId)
+{
+    (void)accountId;
+    return NULL;
+}
+
+char *_milenor_friends_store_get_friends(const char *excludedAccountIds)
+{
+    (void)excludedAccountIds;
+    return strdup("[]");
+}
+
+char *_milenor_friends_store_get_social_network_friends(int socialNetwork, int maxNumber, const char *excludedUids)
+{
+    (void)socialNetwork;
+    (void)maxNumber;
+    (void)excludedUids;
+    return strdup("[]");
+}
+
+/* ---- mailbox (native-contract.md §9) -------------------------------- */
+
+enum { MB_INVALID_PARAMETERS = 1, MB_NOT_PERMITTED = 2 };
+enum { MB_UNSYNCHRONIZED = 0, MB_SYNCHRONIZING = 1, MB_SYNCHRONIZED = 2 };
+
+typedef void (*milenor_mb_ok_cb)(int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_mb_err_cb)(int errorCode, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_mb_state_cb)(int state);
+typedef void (*milenor_mb_msgs_cb)(const char *messagesJson);
+
+static struct {
+    milenor_mb_ok_cb sent, erased;
+    milenor_mb_err_cb sendError, eraseError;
+    milenor_mb_state_cb stateChanged;
+    milenor_mb_msgs_cb received;
+} g_mailCb;
+
+typedef struct mail {
+    int id;
+    char *to, *from, *content;
+    long long timestamp;
+    struct mail *next;
+} mail;
+
+static struct {
+    mail *messages;
+    int lastId, state, monitoring;
+} g_mailbox;
+
+void _milenor_mailbox_setCallbacks(milenor_mb_ok_cb sendOk, milenor_mb_err_cb sendErr, milenor_mb_ok_cb eraseOk,
+                                   milenor_mb_err_cb eraseErr, milenor_mb_state_cb stateChanged,
+                                   milenor_mb_msgs_cb messagesReceived)
+{
+    g_mailCb.sent = sendOk;
+    g_mailCb.sendError = sendErr;
+    g_mailCb.erased = eraseOk;
+    g_mailCb.eraseError = eraseErr;
+    g_mailCb.stateChanged = stateChanged;
+    g_mailCb.received = messagesReceived;
+}
+
+void _milenor_mailbox_initialize(void)
+{
+}
+
+void _milenor_mailbox_cleanup(void)
+{
+    g_mailbox.monitoring = 0;
+}
+
+int _milenor_mailbox_state(void)
+{
+    return g_mailbox.state;
+}
+
+void _milenor_mailbox_send(const char *accountId, const char *content, void *onSuccess, void *onError)
+{
+    int code = accountId == NULL || accountId[0] == '\0' || content == NULL ? MB_INVALID_PARAMETERS
+             : !identity_signed_in() ? MB_NOT_PERMITTED : 0;
+    mail *m;
+
+    if (code != 0) {
+        if (g_mailCb.sendError != NULL)
+            g_mailCb.sendError(code, (int)(intptr_t)onSuccess, (int)(intptr_t)onError);
+        return;
+    }
+    m = calloc(1, sizeof *m);
+    m->id = ++g_mailbox.lastId;
+    keep_string(&m->to, accountId);
+    keep_string(&m->from, g_identity.accountId);
+    keep_string(&m->content, content);
+    m->timestamp = (long long)time(NULL);
+    m->next = g_mailbox.messages;
+    g_mailbox.messages = m;
+    if (g_mailCb.sent != NULL)
+        g_mailCb.sent((int)(intptr_t)onSuccess, (int)(intptr_t)onError);
+}
+
+/* The signed-in account's messages, oldest first, as a JSON array (malloc'd). */
+char *_milenor_mailbox_getMessages(void)
+{
+    char *json = NULL;
+    size_t length;
+    FILE *f = open_memstream(&json, &length);
+    int id, count = 0;
+    mail *m;
+
+    fputc('[', f);
+    for (id = 1; id <= g_mailbox.lastId; id++)
+        for (m = g_mailbox.messages; m != NULL; m = m->next) {
+            if (m->id != id || strcmp(m->to, current_account()) != 0)
+                continue;
+            fprintf(f, "%s{\"id\":\"%d\",\"senderID\":", count++ ? "," : "", m->id);
+            json_str(f, m->from);
+            fputs(",\"creatorID\":", f);
+            json_str(f, m->from);
+            fputs(",\"content\":", f);
+            json_str(f, m->content);
+            fprintf(f, ",\"cursor\":\"%d\",\"timestamp\":%lld}", m->id, m->timestamp);
+        }
+    fputc(']', f);
+    fclose(f);
+    return json;
+}
+
+void _milenor_mailbox_erase_messages(const char *messageId, void *onSuccess, void *onError)
+{
+    mail **link = &g_mailbox.messages, *m;
+    char id[16];
+
+    for (; (m = *link) != NULL; link = &m->next) {
+        snprintf(id, sizeof id, "%d", m->id);
+        if (messageId != NULL && strcmp(id, messageId) == 0 && strcmp(m->to, current_account()) == 0)
+            break;
+    }
+    if (m == NULL) {
+        if (g_mailCb.eraseError != NULL)
+            g_mailCb.eraseError(MB_INVALID_PARAMETERS, (int)(intptr_t)onSuccess, (int)(intptr_t)onError);
+        return;
+    }
+    *link = m->next;
+    free(m->to);
+    free(m->from);
+    free(m->content);
+    free(m);
+    if (g_mailCb.erased != NULL)
+        g_mailCb.erased((int)(intptr_t)onSuccess, (int)(intptr_t)onError);
+}
+
+static void mailbox_state(int state)
+{
+    g_mailbox.state = state;
+    if (g_mailCb.stateChanged != NULL)
+        g_mailCb.stateChanged(state);
+}
+
+/* Synchronizing delivers the signed-in account's messages. */
+void _milenor_mailbox_sync(void)
+{
+    char *json = _milenor_mailbox_getMessages();
+
+    mailbox_state(MB_SYNCHRONIZING);
+    if (g_mailCb.received != NULL)
+        g_mailCb.received(json);
+    free(json);
+    mailbox_state(MB_SYNCHRONIZED);
+}
+
+void _milenor_mailbox_startMonitoring(void)
+{
+    g_mailbox.monitoring = 1;
+}
+
+void _milenor_mailbox_stopMonitoring(void)
+{
+    g_mailbox.monitoring = 0;
+}
+
+/* ---- user (native-contract.md §4) ----------------------------------- */
+
+typedef void (*milenor_user_avatar_ok_cb)(const char *path, int onSuccessPtr, int onErrorPtr);
+typedef void (*milenor_user_avatar_err_cb)(int errorcode, const char *message, int onSuccessPtr, int onErrorPtr);
+
+static struct {
+    milenor_user_avatar_ok_cb success;
+    milenor_user_avatar_err_cb error;
+} g_userCb;
+
+void _milenor_user_setCallbacks(milenor_user_avatar_ok_cb successCallback, milenor_user_avatar_err_cb errorCallback)
+{
+    g_userCb.success = successCallback;
+    g_userCb.error = errorCallback;
+}
+
+/* No image host is here: an avatar URL that is a local file (a path or file:// URL) answers its path. */
+void _milenor_user_get_avatar_image(const char *avatarUrl, void *onSuccessPtr, void *onFailurePtr)
+{
+    const char *path = avatarUrl != NULL && strncmp(avatarUrl, "file://", 7) == 0 ? avatarUrl + 7 : avatarUrl;
+    struct stat info;
+
+    if (path != NULL && stat(path, &info) == 0 && S_ISREG(info.st_mode)) {
+        if (g_userCb.success != NULL)
+            g_userCb.success(path, (int)(intptr_t)onSuccessPtr, (int)(intptr_t)onFailurePtr);
+    } else if (g_userCb.error != NULL) {
+        g_userCb.error(1, "The avatar is not a local file and no image host is here.", (int)(intptr_t)onSuccessPtr,
+                       (int)(intptr_t)onFailurePtr);
+    }
 }
