@@ -12,7 +12,7 @@ public class GameplayTests
         Host.Reset();
         var settings = TestScene.Add<Settings>();
         string log = TestScene.Capture(() => Host.Frame());
-        Host.Quit();
+        settings.Save();
         return settings.AwardedCoinsWhenUpdating + " " + log;
     }
 
