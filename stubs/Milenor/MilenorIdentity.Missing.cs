@@ -42,7 +42,7 @@ public partial class MilenorIdentity
     }
 
     /// <summary>
-    /// The native side has no logout callback; Logout() is meant to call this once the native
+    /// The native side has no logout callback; Logout() calls this once the native
     /// logout returned. Forgets the signed-in user and fires LoggedOut.
     /// </summary>
     private static void OnLoggedOut()

@@ -498,9 +498,9 @@ void _milenor_assets_initialize(void)
     mkdir(ASSETS_CACHE, 0755);
 }
 
+/* Nothing is held open; the callbacks stay, as MilenorAssets registers them once per run. */
 void _milenor_assets_destroy(void)
 {
-    memset(&g_assets, 0, sizeof g_assets);
 }
 
 /* A progress call after each file copied, then the files copied (name → path) or the names
