@@ -139,7 +139,7 @@ public static class Player
             if (c is TextMesh text) line += " text=\"" + text.text + "\"";
             else if (c is SpriteRenderer sprite) line += " sprite" + (sprite.enabled ? "" : "(off)") + " color=" + sprite.color;
             else if (c is Renderer renderer) line += " renderer=" + (renderer.enabled ? "on" : "off");
-            else if (c is tk2dSpriteAnimator animator) line += " frame=" + animator.CurrentFrame + (animator.Sprite != null ? " color=" + animator.Sprite.color : "");
+            else if (c is tk2dSpriteAnimator animator) line += " frame=" + animator.CurrentFrame;
             else if (c is tk2dBaseSprite tk2d) line += " color=" + tk2d.color;
         }
         Console.WriteLine(line.Replace("\n", "\\n"));
