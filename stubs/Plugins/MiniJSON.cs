@@ -2,7 +2,6 @@
 // Deserialize gives nested Dictionary<string,object> / List<object> / long / double / string /
 // bool / null, as MiniJSON does; invalid JSON gives null.
 using System.Collections.Generic;
-using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -12,30 +11,8 @@ namespace MiniJSON
     {
         public static object Deserialize(string json)
         {
-            if (json == null)
-            {
-                return null;
-            }
-            try
-            {
-                using (var reader = new JsonTextReader(new StringReader(json)))
-                {
-                    // Strings stay strings (no DateTime), fractions are doubles.
-                    reader.DateParseHandling = DateParseHandling.None;
-                    reader.FloatParseHandling = FloatParseHandling.Double;
-                    JToken token = JToken.ReadFrom(reader);
-                    // Text after the value makes the whole input invalid.
-                    if (reader.Read())
-                    {
-                        return null;
-                    }
-                    return ToPlain(token);
-                }
-            }
-            catch (JsonException)
-            {
-                return null;
-            }
+            JToken token = Milenor.JsonText.Parse(json);
+            return token == null ? null : ToPlain(token);
         }
 
         public static string Serialize(object obj)
