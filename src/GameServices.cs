@@ -44,7 +44,6 @@ public class GACustomEvent {
     private string _category;
     private string _key;
     private int _value;
-    private object _extra;
 
     public GACustomEvent(string eventName, string category, string key, int value, object extra)
     {
@@ -52,7 +51,6 @@ public class GACustomEvent {
         _category = category;
         _key = key;
         _value = value;
-        _extra = extra;
     }
 
     /// <summary>

@@ -5,33 +5,12 @@ using UnityEngine;
 /// </summary>
 public static class Notifications {
 
-    public class BaseNotificationArguments {
-    }
-
     /// <summary>
-    /// A text notification in a coin bubble.
+    /// Nothing renders here, so an argument keeps only what the log shows of it.
     /// </summary>
-    public class CoinNotifificationArguments : BaseNotificationArguments {
+    public class BaseNotificationArguments {
 
-        private string _text;
-        private int _coins;
-        private int _size;
-        private int _width;
-
-        public CoinNotifificationArguments(string text, int size, int width)
-        {
-            _text = text;
-            _size = size;
-            _width = width;
-        }
-
-        public CoinNotifificationArguments(int coins, int size, int width, string text)
-        {
-            _text = text;
-            _coins = coins;
-            _size = size;
-            _width = width;
-        }
+        protected string _text;
 
         public override string ToString()
         {
@@ -40,28 +19,29 @@ public static class Notifications {
     }
 
     /// <summary>
+    /// A text notification in a coin bubble.
+    /// </summary>
+    public class CoinNotifificationArguments : BaseNotificationArguments {
+
+        public CoinNotifificationArguments(string text, int size, int width)
+        {
+            _text = text;
+        }
+
+        public CoinNotifificationArguments(int coins, int size, int width, string text)
+        {
+            _text = text;
+        }
+    }
+
+    /// <summary>
     /// An icon that flies off with the given velocity from position.
     /// </summary>
     public class VelocityNotificationArguments : BaseNotificationArguments {
 
-        private int _velocity;
-        private Vector3 _position;
-        private string _icon;
-        private int _count;
-        private Transform _parent;
-
         public VelocityNotificationArguments(int velocity, Vector3 position, string icon, int count, Transform parent)
         {
-            _velocity = velocity;
-            _position = position;
-            _icon = icon;
-            _count = count;
-            _parent = parent;
-        }
-
-        public override string ToString()
-        {
-            return _icon;
+            _text = icon;
         }
     }
 }

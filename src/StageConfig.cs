@@ -34,29 +34,11 @@ public class StageConfig {
     }
 
     /// <summary>
-    /// A missing asset or text that does not parse gives a config without stages; a parse error
-    /// is logged.
+    /// The stage data is JSON: {"Stages":[{...}]}.
     /// </summary>
     public static StageConfig Load(TextAsset asset)
     {
-        StageConfig config = null;
-        if (asset != null && !string.IsNullOrEmpty(asset.text)) {
-            try {
-                config = JsonConvert.DeserializeObject<StageConfig>(asset.text);
-            }
-            catch (JsonException e) {
-                Debug.LogError("StageConfig " + asset.name + " does not parse: " + e.Message);
-            }
-        }
-
-        if (config == null) {
-            config = new StageConfig();
-        }
-        if (config.Stages == null) {
-            config.Stages = new List<StageConfig.Stage>();
-        }
-        config.Stages.RemoveAll(stage => stage == null);
-        return config;
+        return JsonConvert.DeserializeObject<StageConfig>(asset.text);
     }
 }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using RENROREX.Signals;
@@ -8,12 +7,6 @@ using Xunit;
 
 public class ShopTests
 {
-    public class Heard : MonoBehaviour, IChainListener
-    {
-        public readonly List<object> Messages = new List<object>();
-        public void Listen<T>(T message) { Messages.Add(message); }
-    }
-
     /// <summary>A first start of the player, in a development build, in a process of its own.</summary>
     static readonly Lazy<string> FirstStart = new Lazy<string>(() =>
     {
@@ -81,14 +74,14 @@ public class ShopTests
     {
         TestScene.Fresh();
         Player.BuildScene();
-        var heard = TestScene.Add<Heard>();
+        var heard = TestScene.Add<SignalsTests.Recorder>();
         PlayerData data = GameRoot.GetPlayerData();
         int coins = data.Coins;
 
         BubbleChain.global.GetSignal<BubbleSignal>(BubbleSettings.SHOP_SIGNAL).Dispatch(new ShopBuySuccess("bundle1", "V1", "R1"));
 
         Assert.Equal(coins + Root.COINS_COMMON_3 + Root.COINS_BRANDED_3, data.Coins);
-        Assert.Contains(heard.Messages, m => m is ShopBuyEnded);
+        Assert.Contains(heard.Heard, m => m is ShopBuyEnded);
     }
 
     [Fact]
@@ -96,7 +89,7 @@ public class ShopTests
     {
         TestScene.Fresh();
         Player.BuildScene();
-        var heard = TestScene.Add<Heard>();
+        var heard = TestScene.Add<SignalsTests.Recorder>();
         PlayerData data = GameRoot.GetPlayerData();
         int coins = data.Coins, doublers = data.CoinDoublerCount;
 
@@ -104,7 +97,7 @@ public class ShopTests
 
         Assert.Equal(coins, data.Coins);
         Assert.Equal(doublers, data.CoinDoublerCount);
-        Assert.Contains(heard.Messages, m => m is ShopBuyEnded);
+        Assert.Contains(heard.Heard, m => m is ShopBuyEnded);
     }
 
     [Fact]

@@ -4,10 +4,6 @@ public class AppRequest
 {
     public enum UserInteractionMode
     {
-        /// <summary>The user sees and confirms the request.</summary>
-        Interactive = 0,
-        /// <summary>The request is sent without showing anything.</summary>
-        NonInteractive = 1
     }
 
     public UserInteractionMode userInteractionMode;

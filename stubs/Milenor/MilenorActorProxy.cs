@@ -9,16 +9,12 @@ public class MilenorActorProxy
 {
     public enum Error
     {
-        Unspecified = 0,
-        ServiceNotAvailable = 1
+        Unspecified = 0
     }
 
     public enum Permission
     {
-        None = 0,
-        Read = 1,
-        Write = 2,
-        ReadWrite = 3
+        Read = 1
     }
 
     /// <summary>

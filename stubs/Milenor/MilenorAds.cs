@@ -4,19 +4,10 @@ namespace MilenorAds
 {
     public enum AdState
     {
-        NotLoaded = 0,
-        Loading = 1,
-        Ready = 2,
-        Showing = 3,
-        Closed = 4,
-        Failed = 5
     }
 
     public enum RewardResult
     {
-        Rewarded = 0,
-        NotRewarded = 1,
-        Failed = 2
     }
 
     /// <summary>

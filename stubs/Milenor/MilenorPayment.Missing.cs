@@ -65,10 +65,6 @@ public partial class MilenorPayment
     /// </summary>
     public static void AddBillingPurchaseHandlerOnError(Action<Purchase> handler)
     {
-        if (handler == null)
-        {
-            return;
-        }
         ProcessPurchaseError += (status, purchase) => handler(purchase);
     }
 

@@ -2,8 +2,4 @@
 // MonoPInvokeCallbackAttribute of src is what the [MonoPInvokeCallback] attributes bind to.
 namespace AOT
 {
-    // Makes the namespace exist for `using AOT;`.
-    internal static class AotNamespace
-    {
-    }
 }

@@ -2,10 +2,6 @@
 // namespaces: src imports the first and names Impl.GameServicesImpl; nothing more is used.
 namespace GooglePlayGames.Api
 {
-    // Makes the namespace exist for `using GooglePlayGames.Api;`.
-    internal static class ApiNamespace
-    {
-    }
 }
 
 namespace GooglePlayGames.Impl

@@ -32,12 +32,6 @@ namespace UnityEngine
             set { _resourcesPath = value; }
         }
 
-        /// <summary>The root GameObjects of the scene, in creation order.</summary>
-        public static IEnumerable<GameObject> SceneObjects
-        {
-            get { return GameObject.scene.Where(go => go.transform.parent is null).ToArray(); }
-        }
-
         /// <summary>
         /// Runs one frame: advances Time, then on the enabled Behaviours of active objects in the
         /// scene calls Start (once, before their first Update), then Update, then LateUpdate.

@@ -322,29 +322,6 @@ namespace UnityEngine
             return components.OfType<T>().ToArray();
         }
 
-        /// <summary>The first T on this object or its descendants, skipping inactive objects.</summary>
-        public T GetComponentInChildren<T>()
-        {
-            if (!_activeSelf)
-            {
-                return default(T);
-            }
-            T found = GetComponent<T>();
-            if (found != null)
-            {
-                return found;
-            }
-            foreach (Transform child in transform.children)
-            {
-                found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
-
         /// <summary>
         /// Calls the method of that name on every component of this object, whatever its access
         /// modifier. Exceptions it throws are logged; no receiver at all logs a warning.

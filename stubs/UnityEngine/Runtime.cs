@@ -216,7 +216,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Values kept in PlayerPrefs.txt in the working directory, one "type\tkey\tvalue" line each
-    /// (type int, float or string; \, tab and line breaks escaped with \). Loaded on first use,
+    /// (type int or string; \, tab and line breaks escaped with \). Loaded on first use,
     /// written by Save() and Host.Quit().
     /// </summary>
     public static class PlayerPrefs
@@ -243,13 +243,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Values[key] = value; }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value) { Values[key] = value; }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
@@ -258,8 +251,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key) { Values.Remove(key); }
 
         public static void Save()
         {
@@ -270,7 +261,6 @@ namespace UnityEngine
                 switch (pair.Value)
                 {
                     case int i: type = "int"; value = i.ToString(CultureInfo.InvariantCulture); break;
-                    case float f: type = "float"; value = f.ToString("R", CultureInfo.InvariantCulture); break;
                     default: type = "string"; value = (string)pair.Value; break;
                 }
                 text.Append(type).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(value)).Append('\n');
@@ -304,9 +294,6 @@ namespace UnityEngine
                 {
                     case "int":
                         if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) values[key] = i;
-                        break;
-                    case "float":
-                        if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) values[key] = f;
                         break;
                     case "string":
                         values[key] = value;

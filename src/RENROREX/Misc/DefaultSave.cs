@@ -11,10 +11,6 @@ namespace RENROREX.Misc {
 
         public static void SaveValue<T>(string key, T value)
         {
-            if (key == null) {
-                return;
-            }
-
             string text;
             object boxed = value;
             if (boxed is float || boxed is double) {
@@ -29,27 +25,14 @@ namespace RENROREX.Misc {
         }
 
         /// <summary>
-        /// A key never saved, or a value that does not convert to T, reads as default(T).
+        /// A key never saved reads as default(T).
         /// </summary>
         public static T GetSaveValue<T>(string key)
         {
-            if (key == null || !PlayerPrefs.HasKey(key)) {
+            if (!PlayerPrefs.HasKey(key)) {
                 return default(T);
             }
-
-            string text = PlayerPrefs.GetString(key);
-            try {
-                return (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
-            }
-            catch (FormatException) {
-            }
-            catch (InvalidCastException) {
-            }
-            catch (OverflowException) {
-            }
-            catch (ArgumentNullException) {
-            }
-            return default(T);
+            return (T)Convert.ChangeType(PlayerPrefs.GetString(key), typeof(T), CultureInfo.InvariantCulture);
         }
     }
 }

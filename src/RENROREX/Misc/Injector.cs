@@ -12,9 +12,8 @@ namespace RENROREX.Misc {
         private readonly Dictionary<Type, object> _instances = new Dictionary<Type, object>();
 
         /// <summary>
-        /// BubbleSignal gives the global chain's GUI signal and IAppClockManager the app clock.
-        /// Any other type gets an instance made by its parameterless constructor, or default(T)
-        /// when it has none or is a UnityEngine.Object.
+        /// BubbleSignal gives the global chain's GUI signal and IAppClockManager the app clock;
+        /// no other type is injected.
         /// </summary>
         public T GetInstance<T>()
         {
@@ -23,7 +22,7 @@ namespace RENROREX.Misc {
                 instance = CreateInstance(typeof(T));
                 _instances[typeof(T)] = instance;
             }
-            return instance is T ? (T)instance : default(T);
+            return (T)instance;
         }
 
         private static object CreateInstance(Type type)
@@ -34,13 +33,7 @@ namespace RENROREX.Misc {
             if (type == typeof(IAppClockManager)) {
                 return new AppClockManager();
             }
-            if (type.IsAbstract || type.IsInterface || typeof(UnityEngine.Object).IsAssignableFrom(type)) {
-                return null;
-            }
-            if (!type.IsValueType && type.GetConstructor(Type.EmptyTypes) == null) {
-                return null;
-            }
-            return Activator.CreateInstance(type);
+            return null;
         }
     }
 }

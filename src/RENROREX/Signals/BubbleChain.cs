@@ -20,17 +20,11 @@ namespace RENROREX.Signals {
         /// </summary>
         public T GetSignal<T>(string signalId) where T : BubbleSignal, new()
         {
-            string key = signalId ?? string.Empty;
             BubbleSignal signal;
-            T typed = null;
-            if (_signals.TryGetValue(key, out signal)) {
-                typed = signal as T;
+            if (!_signals.TryGetValue(signalId, out signal)) {
+                _signals[signalId] = signal = new T();
             }
-            if (typed == null) {
-                typed = new T();
-                _signals[key] = typed;
-            }
-            return typed;
+            return (T)signal;
         }
     }
 }
