@@ -16,7 +16,8 @@ public static class Player
         "ScreenStageStartChallenge", "ScreenStageFinished", "ScreenShop", "ScreenStats",
         "ScreenWheelOfFortune", "GameCenter",
         "NotificationManager", "Collectables", "FlyController", "SlowDownZone", "SlowMotionOverlay",
-        "SocialAvatar", "ShakeTessaRotta",
+        "SocialAvatar", "ShakeTessaRotta", "MilenorPayment", "MilenorAssets", "MilenorAppTrack", "MilenorMessaging",
+        "MilenorChannel", "MilenorNotificationService", "MilenorApplicationQuitManager", "MilenorStorage", "MilenorFriends",
     };
 
     public static void BuildScene()

@@ -15,7 +15,6 @@ public class PlayerTests
         try { output = TestScene.Capture(() => Player.Main(new string[0])); }
         finally { Console.SetIn(input); }
 
-        Assert.NotNull(GameObject.Find("StageManager"));
         Assert.Contains("ScreenStats", output);
         Assert.Contains("  achievementContainer", output); // a wired field's child
         Assert.Contains("No object named Nowhere", output);

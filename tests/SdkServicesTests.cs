@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -190,24 +191,25 @@ public class SdkServicesTests
     }
 
     [Fact]
-    public void QuitReachesEachServicesNativeDestroy()
+    public void QuitCleansUpEachServiceOfThePlayersSceneOnce()
     {
         TestScene.Fresh();
-        foreach (string service in new[] { "MilenorPayment", "MilenorChannel", "MilenorAssets", "MilenorAppTrack", "MilenorMessaging", "MilenorApplicationQuitManager" })
-            new GameObject(service).AddComponent(service);
+        Player.BuildScene();
         var heard = new List<string>();
-        MilenorChannel.EventHandler shown = () => heard.Add("shown");
-        MilenorChannel.Shown += shown;
         MilenorPayment.ProcessFetchWalletError += (status, message) => heard.Add(status.ToString());
+        MilenorNotificationService.RegisterSuccess += () => heard.Add("registered");
         MilenorPayment.BillingRequest();
+        MilenorNotificationService.Initialize("token");
 
         string output = Logged(Host.Quit);
-        MilenorChannel.OpenChannelView();
-        MilenorChannel.Shown -= shown;
         MilenorPayment.FetchWalletRequest();
+        MilenorNotificationService.RegisterDevice();
 
         Assert.DoesNotContain("[Exception]", output);
-        Assert.Contains("MilenorMessaging - cleanup", output);
-        Assert.Equal(new[] { "ERROR_NOT_INITIALIZED" }, heard);
+        foreach (string line in new[] { "MilenorAssets - destroy", "MilenorAppTrack - destroy", "MilenorMessaging - cleanup", "MilenorEvent - destroy" })
+            Assert.Contains(line, output);
+        Assert.Single(Regex.Matches(output, "MilenorChannel - destroy"));
+        Assert.False(MilenorEvent.IsAvailable());
+        Assert.Equal(new[] { "ERROR_NOT_INITIALIZED" }, heard); // payments destroyed, the notification callbacks gone
     }
 }

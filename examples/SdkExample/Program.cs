@@ -7,6 +7,13 @@ using UnityEngine;
 
 public static class Program
 {
+    /// <summary>The SDK's components, each placed once as a scene places them.</summary>
+    static readonly string[] SdkComponents =
+    {
+        "MilenorManager", "MilenorPayment", "MilenorAssets", "MilenorAppTrack", "MilenorMessaging", "MilenorChannel",
+        "MilenorNotificationService", "MilenorApplicationQuitManager", "MilenorStorage", "MilenorFriends",
+    };
+
     public static int Main(string[] args)
     {
         var jobs = new Dictionary<string, Action<string[]>>();
@@ -18,7 +25,8 @@ public static class Program
             return 1;
         }
         Milenor.Debug.CurrentDebugMode = Milenor.Debug.DebugMode.AllMessages;
-        new GameObject("MilenorManager").AddComponent<MilenorManager>();
+        foreach (string type in SdkComponents)
+            new GameObject(type).AddComponent(type);
         int failed = 0;
         var words = new List<string>(args) { "+" };
         for (int start = 0, end; start < words.Count; start = end + 1)

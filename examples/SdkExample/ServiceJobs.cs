@@ -59,7 +59,6 @@ static class ServiceJobs
     /// <summary>channel CHANNEL VIDEO URL: open, play a video, load from the URL, each then closed; an empty URL fails.</summary>
     static void Channel(string[] values)
     {
-        new GameObject("MilenorChannel").AddComponent<MilenorChannel>();
         MilenorChannel.OpenChannelViewByChannelId(Program.Arg(values, 0, "news"));
         MilenorChannel.CloseChannelView();
         MilenorChannel.PlayVideoById(Program.Arg(values, 0, "news"), Program.Arg(values, 1, "intro"));

@@ -88,7 +88,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Sends OnApplicationQuit() to every live component in the scene, then saves PlayerPrefs.</summary>
+        /// <summary>
+        /// Sends OnApplicationQuit() to every live component in the scene, then destroys the
+        /// scene's objects (OnDestroy runs), then saves PlayerPrefs.
+        /// </summary>
         public static void Quit()
         {
             foreach (Component c in LiveComponents())
@@ -97,6 +100,10 @@ namespace UnityEngine
                 {
                     Lifecycle.Call(c, "OnApplicationQuit");
                 }
+            }
+            foreach (GameObject go in GameObject.scene.ToArray())
+            {
+                Object.Destroy(go);
             }
             PlayerPrefs.Save();
         }

@@ -414,7 +414,8 @@ static struct {
     char *params[8];
     int active;
     float lastUpdate;
-} g_sdk = { { NULL }, 1, 0 };
+    int eventAvailable;
+} g_sdk = { { NULL }, 1, 0, 0 };
 
 static entry *g_overwrites;
 
@@ -429,6 +430,19 @@ void _milenor_initializeSdk(MilenorIdentityParams *parameters, int shouldEnableA
     (void)absolutePath;
     for (i = 0; i < 8; i++)
         keep_string(&g_sdk.params[i], parameters != NULL ? parameters->field[i] : NULL);
+    g_sdk.eventAvailable = 1;
+}
+
+/* The event service: started with the SDK, until it is destroyed. */
+int _milenor_event_is_available(void)
+{
+    return g_sdk.eventAvailable;
+}
+
+void _milenor_event_destroy(void)
+{
+    say("event", "destroy");
+    g_sdk.eventAvailable = 0;
 }
 
 void _milenor_destroySdk(void)

@@ -6,6 +6,8 @@
 void copy_out(char *buf, int bufLength, const char *text);
 /* Replaces *slot by a copy of text (NULL stays NULL). */
 void keep_string(char **slot, const char *text);
+/* Writes "[service] message" to standard output: the stand-in's record of tracked events. */
+void say(const char *service, const char *format, ...);
 /* 1 while an account is signed in. */
 int identity_signed_in(void);
 

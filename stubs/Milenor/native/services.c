@@ -18,8 +18,7 @@
 
 /* ---- helpers ---------------------------------------------------------- */
 
-/* Writes "[service] message" to standard output: the stand-in's record of tracked events. */
-static void say(const char *service, const char *format, ...)
+void say(const char *service, const char *format, ...)
 {
     va_list args;
 
@@ -243,6 +242,7 @@ int _milenor_payment_initialize(milenor_pay_success_cb success, milenor_pay_erro
 
 void _milenor_payment_destroy(void)
 {
+    say("payment", "destroy");
     g_payment.initialized = 0;
 }
 
@@ -501,6 +501,7 @@ void _milenor_assets_initialize(void)
 /* Nothing is held open; the callbacks stay, as MilenorAssets registers them once per run. */
 void _milenor_assets_destroy(void)
 {
+    say("assets", "destroy");
 }
 
 /* A progress call after each file copied, then the files copied (name → path) or the names
@@ -682,6 +683,7 @@ void _milenor_channel_setCallbacks(milenor_ch_play_audio_cb playAudio, milenor_c
 
 void _milenor_channel_destroy(void)
 {
+    say("channel", "destroy");
     memset(&g_channel, 0, sizeof g_channel);
 }
 
@@ -799,6 +801,7 @@ void _milenor_notificationService_unRegisterDevice(void)
 
 void _milenor_notificationService_destroy(void)
 {
+    say("notifications", "destroy");
     keep_string(&g_notification.deviceToken, NULL);
 }
 
@@ -915,5 +918,6 @@ void _milenor_messaging_delete_remote_actor(void *milenorActorProxyHandle)
 /* Forgets the callbacks; the actors stay (they are the backend's). */
 void _milenor_messaging_cleanup(void)
 {
+    say("messaging", "cleanup");
     _milenor_messaging_setCallbacks(NULL, NULL, NULL, NULL);
 }
