@@ -16,7 +16,7 @@ public static class Player
         "ScreenStageStartChallenge", "ScreenStageFinished", "ScreenShop", "ScreenStats",
         "ScreenWheelOfFortune", "GameCenter",
         "NotificationManager", "Collectables", "FlyController", "SlowDownZone", "SlowMotionOverlay",
-        "SocialAvatar", "ShakeTessaRotta", "MilenorPayment", "MilenorAssets", "MilenorAppTrack", "MilenorMessaging",
+        "SocialAvatar", "ShakeTessaRotta", "UIController", "MilenorPayment", "MilenorAssets", "MilenorAppTrack", "MilenorMessaging",
         "MilenorChannel", "MilenorNotificationService", "MilenorApplicationQuitManager", "MilenorStorage", "MilenorFriends",
     };
 

@@ -56,12 +56,8 @@ public static class GameRoot {
     /// </summary>
     public static StageInfo GetStageInfo(string stageId)
     {
-        StageManager manager = StageManager.Manager;
         StageInfo info;
-        if (manager != null && manager.Stages != null && stageId != null && manager.Stages.TryGetValue(stageId, out info) && info != null) {
-            return info;
-        }
-        return new StageInfo();
+        return StageManager.Manager.Stages.TryGetValue(stageId, out info) ? info : new StageInfo();
     }
 
     public static void DestroyCurrentStage()

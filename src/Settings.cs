@@ -42,6 +42,7 @@ public class Settings : MonoBehaviour
 	void Start()
 	{
 		UpgradeSoftlaunchSettings();
+		Save();
 	}
 
 	private void UpgradeSoftlaunchSettings()

@@ -111,6 +111,8 @@ public class UIController : MonoBehaviour, IChainListener {
 
     void Awake()
     {
+        Instance = this;
+        _uiSignal = BubbleChain.global.GetSignal<BubbleSignal>(BubbleSettings.GUI_SIGNAL);
     }
 
     void SetFramesPerSecond() {
@@ -127,19 +129,27 @@ public class UIController : MonoBehaviour, IChainListener {
     // Hides everything, sets game timeScale to 0
     public void PauseGame()
     {
+        DoPause();
     }
 
     void DoPause()
     {
+        IsPaused = true;
+        Time.timeScale = 0;
+        _uiSignal.Dispatch(new PauseGameEvent());
     }
 
     // Hides menu contents, sets game timeScale to 1
     public void UnpauseGame()
     {
+        DoUnpause();
     }
 
     void DoUnpause()
     {
+        IsPaused = false;
+        Time.timeScale = 1;
+        _uiSignal.Dispatch(new ResumeGameEvent());
     }
 
     void OnDestroy()

@@ -103,11 +103,13 @@ public class CoinTests
     {
         TestScene.Fresh(development: true);
         var coin = TestScene.Add<Collectables>();
-        var signal = BubbleChain.global.GetSignal<BubbleSignal>(BubbleSettings.STAGE_SIGNAL);
+        var ui = TestScene.Add<UIController>();
         coin.CoinMagnetActivate(true);
 
-        Assert.Contains("magnet off", TestScene.Capture(() => signal.Dispatch(new PauseGameEvent())));
+        Assert.Contains("magnet off", TestScene.Capture(ui.PauseGame));
+        Assert.Equal(0, Time.timeScale);
         Assert.Contains("magnet off", TestScene.Capture(() => coin.CoinMagnetActivate(true)));
-        Assert.Contains("magnet on", TestScene.Capture(() => signal.Dispatch(new ResumeGameEvent())));
+        Assert.Contains("magnet on", TestScene.Capture(ui.UnpauseGame));
+        Assert.Equal(1, Time.timeScale);
     }
 }

@@ -11,8 +11,7 @@ public class GameplayTests
     {
         Host.Reset();
         var settings = TestScene.Add<Settings>();
-        string log = TestScene.Capture(() => Host.Frame());
-        settings.Save();
+        string log = TestScene.Capture(() => Host.Frame()); // then killed: no quit saves PlayerPrefs
         return settings.AwardedCoinsWhenUpdating + " " + log;
     }
 
