@@ -415,7 +415,7 @@ static struct {
     int active;
     float lastUpdate;
     int eventAvailable;
-} g_sdk = { { NULL }, 1, 0, 0 };
+} g_sdk = { { NULL }, 1, 0 };
 
 static entry *g_overwrites;
 
