@@ -101,8 +101,8 @@ public class CoinRegenerator : MonoBehaviour, IChainListener
         long gainedCoins = timeDelta / refreshTime;
 
         IEnumerable<Collectables> coins = FindObjectsOfType<Collectables>();
-        // With the sum at or above 500, magnets are switched off and gainedCoins becomes 500
-        // itself; otherwise magnets are switched on.
+        // With the sum at or above 500, magnets are switched off and gainedCoins becomes the room
+        // left below 500; otherwise magnets are switched on.
         if ((int)(Collectables.Coins + gainedCoins) >= COINS_REGEN_MAX) {
 
             if(coins != null) {
@@ -112,7 +112,7 @@ public class CoinRegenerator : MonoBehaviour, IChainListener
                     }
                 }
             }
-            gainedCoins = COINS_REGEN_MAX;
+            gainedCoins = COINS_REGEN_MAX - Collectables.Coins;
         }
         else {
             if(coins != null) {
@@ -130,12 +130,12 @@ public class CoinRegenerator : MonoBehaviour, IChainListener
         // Zero gain leaves the saved stamp alone, so a partial interval keeps accruing.
         if(gainedCoins != 0) {
 
-            // With 2 intervals: (2 * 10) % (14400 / 60 = 240) = 20.
-            long missedCoins = (gainedCoins * COINS_PER_REGEN) % (refreshTime/60);
+            // The seconds past the last whole interval: 30000 % 14400 = 1200.
+            long missedCoins = timeDelta % refreshTime;
             // Integer division: COINS_PER_REGEN below 10 makes the divisor 0.
             missedCoins = (long)(missedCoins/(COINS_PER_REGEN/10));
 
-            // Moves the stamp to now minus the carried seconds, 20 in the example above.
+            // Moves the stamp to now minus the carried seconds, 1200 in the example above.
             m_time = DateTime.Now.ToUnixTimestamp() - missedCoins;
 
             m_gainedCoins = (int)gainedCoins;

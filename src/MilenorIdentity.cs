@@ -153,7 +153,7 @@ public partial class MilenorIdentity
         UnmanagedValidateNicknameSuccessHandler validateNicknameSuccessCallback,
         UnmanagedValidateNicknameErrorHandler validateNicknameErrorCallback);
 
-    private static readonly int g_bufLength = 0;
+    private static readonly int g_bufLength = 256;
 
     //- Internal event handlers
 

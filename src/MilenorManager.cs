@@ -136,10 +136,11 @@ public class MilenorManager : MonoBehaviour
     void Update()
     {
         lastUpdateTime += Time.deltaTime;
-        // Everytime lastUpdateTime will be less than 0.5 seconds, within
-        // this duration _milenor_update method will be called.
+        // _milenor_update gets the time since its last call; a frame of
+        // 0.5 seconds or more is skipped.
         if(lastUpdateTime < 0.5){
             _milenor_update(lastUpdateTime);
+            lastUpdateTime = 0;
         }
         else {
             lastUpdateTime = 0;

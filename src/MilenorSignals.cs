@@ -77,6 +77,7 @@ public class NotificationCreated
 {
     public NotificationCreated(LocalNotification notif)
     {
+        Notification = notif;
     }
 
     public LocalNotification Notification { private set; get; }

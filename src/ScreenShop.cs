@@ -119,7 +119,29 @@ public class ScreenShop : MenuBase, IChainListener
 
 	public void OnDestroy()
 	{
-		
+		DynamicDecoration._updateDynamicSettings -= UpdateDecorations;
+		_shopSignal.RemoveListener(this);
+
+        // Awake's handlers; analytics and billing both added the initialize ones.
+        MilenorPayment.ProcessInitializeSuccess -= onInitializeSuccess;
+        MilenorPayment.ProcessInitializeSuccess -= onInitializeSuccess;
+        MilenorPayment.ProcessInitializeProgress -= onInitializeProgress;
+        MilenorPayment.ProcessInitializeProgress -= onInitializeProgress;
+        MilenorPayment.ProcessInitializeError -= onInitializeError;
+        MilenorPayment.ProcessInitializeError -= onInitializeError;
+
+        MilenorIdentity.LoggedIn -= OnMilenorLogin;
+        MilenorIdentity.LoginError -= OnMilenorLoginError;
+        MilenorIdentity.LoggedOut -= OnMilenorLogout;
+
+        MilenorPayment.ProcessPurchaseProgress -= OnPurchaseProgress;
+        MilenorPayment.RemoveBillingPurchaseHandlerOnError(OnPurchaseProgress);
+
+        MilenorPayment.RemoveBillingConsumeHandlerOnComplete(OnRestorePurchaseComplete);
+        MilenorPayment.ProcessRestoreProgress -= OnRestorePurchaseProgress;
+
+        MilenorPayment.ProcessFetchWalletSuccess -= onFetchWalletSuccess;
+        MilenorPayment.ProcessFetchWalletError -= onFetchWalletError;
 	}
 
     private void SetPrizes()

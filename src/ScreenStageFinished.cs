@@ -36,6 +36,7 @@ public class ScreenStageFinished : MenuBase
 	public TextMeshParameters				textCrashesParams;
 	
 	private string							currentStage;
+	private Statistics.StageRecord			shownRecord;
 	private BubbleSignal _signal;
 	
 	private static int LastFrame = 0;
@@ -81,9 +82,10 @@ public class ScreenStageFinished : MenuBase
 	{
 		Statistics.StageRecord	record	= GameRoot.GetPlayerData().GetStageRecord( stageID );
 
-		if ( stageID != currentStage )
+		if ( stageID != currentStage || !record.Equals( shownRecord ) )
 		{
 			currentStage = stageID;
+			shownRecord = record;
 
 			StageInfo		info	= GameRoot.GetStageInfo( currentStage );
 			

@@ -40,6 +40,7 @@ public class ScreenStageStart : MenuBase
 	
 	public BubbleSignal _signal;
 	private string		currentStage;
+	private Statistics.StageRecord		shownRecord;
 
 	public override void Awake()
 	{
@@ -76,9 +77,10 @@ public class ScreenStageStart : MenuBase
 	{
 		Statistics.StageRecord	record	= GameRoot.GetPlayerData().GetStageRecord( stageID );
 
-		if ( stageID != currentStage )
+		if ( stageID != currentStage || !record.Equals( shownRecord ) )
 		{
 			currentStage			= stageID;
+			shownRecord			= record;
 
 			StageInfo		info	= GameRoot.GetStageInfo( currentStage );
 			

@@ -40,6 +40,7 @@ public class ScreenStageStartBoss : MenuBase
 	
 	public BubbleSignal _signal;
 	private string		currentStage;
+	private Statistics.StageRecord		shownRecord;
 	
 	public override void Awake()
 	{
@@ -59,9 +60,10 @@ public class ScreenStageStartBoss : MenuBase
 	{
 		Statistics.StageRecord	record	= GameRoot.GetPlayerData().GetStageRecord( stageID );
 
-		if ( stageID != currentStage )
+		if ( stageID != currentStage || !record.Equals( shownRecord ) )
 		{
 			currentStage			= stageID;
+			shownRecord			= record;
 
 			StageInfo		info	= GameRoot.GetStageInfo( currentStage );
 			

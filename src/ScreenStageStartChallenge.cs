@@ -29,6 +29,7 @@ public class ScreenStageStartChallenge : MenuBase
 	
 	private BubbleSignal _signal;
 	private string		currentStage;
+	private Statistics.StageRecord		shownRecord;
 	private int     tries;
 
 
@@ -46,12 +47,13 @@ public class ScreenStageStartChallenge : MenuBase
 
 	public void UpdateStageDetails( string stageID )
 	{
-		if ( stageID != currentStage)
+		Statistics.StageRecord	record	= GameRoot.GetPlayerData().GetStageRecord( stageID );
+
+		if ( stageID != currentStage || !record.Equals( shownRecord ) )
 		{
 			currentStage			= stageID;
+			shownRecord			= record;
 
-
-			Statistics.StageRecord	record	= GameRoot.GetPlayerData().GetStageRecord( currentStage );
 
 			textStageName.text       = Localization.Get(currentStage + "_NAME");
 			textDescription.text     = Localization.Get(currentStage + "_DESC");

@@ -229,6 +229,7 @@ public partial class StageManager : MonoBehaviour {
                 info.Treasure = stage.Treasure;
                 info.BossMedalLimit = stage.BossMedalLimit;
                 info.PackNumber = stage.PackNumber;
+                info.noBrandedInterstitial = stage.noBrandedInterstitial;
 
                 if (stage.StageWorld == "Desert")
                     info.WorldType = StageInfo.WORLD_TYPE.Desert;

@@ -32,11 +32,11 @@ public class CoinTests
         Assert.Contains("Gained coins: 2", log);
         Assert.Contains("Notification: CoinIcon", log);
         Assert.Contains("Notification: Old Bear\nhas 2\nBolts for you!", log);
-        Assert.InRange(Now - DefaultSave.GetSaveValue<long>("CoinTimer"), 20, 22); // carried seconds
+        Assert.InRange(Now - DefaultSave.GetSaveValue<long>("CoinTimer"), 3600, 3602); // carried seconds: 9 h less two 4 h steps
     }
 
     [Fact]
-    public void ReachingTheCapCreditsFiveHundredAndSwitchesMagnetsOff()
+    public void ReachingTheCapCreditsOnlyTheRoomLeftAndSwitchesMagnetsOff()
     {
         TestScene.Fresh(development: true);
         TestScene.Add<CoinRegenerator>();
@@ -44,14 +44,14 @@ public class CoinTests
         coin.CoinMagnetActivate(true);
 
         string log = Resume(499, 9 * 3600);
-        Assert.Equal(999, Collectables.Coins);
+        Assert.Equal(500, Collectables.Coins);
         Assert.Contains("Collectables: magnet off", log);
         Assert.Contains("Notification: Old Bear doesn't have more room for your Bolts!", log);
 
         long stamp = Now - 9 * 3600;
         DefaultSave.SaveValue("CoinTimer", stamp);
         Assert.DoesNotContain("Gained coins", TestScene.Capture(() => Host.Pause(false)));
-        Assert.Equal(999, Collectables.Coins);
+        Assert.Equal(500, Collectables.Coins);
         Assert.Equal(stamp, DefaultSave.GetSaveValue<long>("CoinTimer"));
     }
 

@@ -145,12 +145,13 @@ public class GameplayTests
     }
 
     [Fact]
-    public void ShakingObjectIsShakenEveryFrame()
+    public void ShakingObjectShakesOnceThenIsRemoved()
     {
         TestScene.Fresh();
         var shaker = TestScene.Add<ShakeTessaRotta>();
-        Frames(45); // longer than one shake: each frame starts a new one
-        Assert.False(shaker == null);
+        Frames(15);
         Assert.Equal(1, iTween.Count(shaker.gameObject));
+        Frames(30); // the one-second shake is over
+        Assert.True(shaker == null);
     }
 }

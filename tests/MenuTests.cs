@@ -122,6 +122,24 @@ public class MenuTests
     }
 
     [Fact]
+    public void ScreensShowTheNewRecordOfAReplayedStage()
+    {
+        Scene();
+        var finished = Screen<ScreenStageFinished>();
+        var start = Screen<ScreenStageStart>();
+        Statistics.Instance.SetStageStats("Stage2", 500, 3, 1, false);
+        finished.UpdateStageDetails("Stage2");
+        start.UpdateStageDetails("Stage2");
+        Statistics.Instance.SetStageStats("Stage2", 1300, 1, 1, true);
+        finished.UpdateStageDetails("Stage2");
+        start.UpdateStageDetails("Stage2");
+        Assert.Equal("1300m", finished.textDistance.text);
+        Assert.Equal("1", finished.textCrashes.text);
+        Assert.True(finished.recordBoxDistance.enabled);
+        Assert.Equal("1300m", start.textDistance.text);
+    }
+
+    [Fact]
     public void StatsScreenUpdatesTheLayoutWithoutRandomPlacement()
     {
         Scene();

@@ -193,11 +193,13 @@ public class SdkCoreTests
         Submit(level, 100);
         Submit(level, 400);
         Submit(level, 200);
-        string matched = null, fetched = null;
+        string matched = null, fetched = null, own = null;
         MilenorLeaderboard.Matchmake("main", level, -1, 2, scores => matched = Describe(scores), e => { });
         MilenorLeaderboard.FetchScores(new[] { top, bottom }, "main", level, scores => fetched = Describe(scores), e => { });
+        MilenorLeaderboard.FetchScore("main", level, score => own = Describe(new List<MilenorLeaderboardScore> { score }), e => { });
         Assert.Equal("1:" + middle + "=500 2:" + bottom + "=400", matched);
         Assert.Equal("1:" + top + "=900 2:" + bottom + "=400", fetched);
+        Assert.Equal("0:" + bottom + "=400", own);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using RENROREX.Signals;
 using UnityEngine;
 using Xunit;
@@ -67,6 +68,26 @@ public class ShopTests
         Restart();
         Assert.Equal(coins + Root.COINS_COMMON_4 + Root.COINS_BRANDED_4, data.Coins);
         Assert.Equal(Root._consumedCommonCoin, RENROREX.Misc.DefaultSave.GetSaveValue<long>("CONSUMED_COMMON_COIN")); // what a new process reads
+    }
+
+    [Fact]
+    public void ADestroyedShopNoLongerHearsBilling()
+    {
+        TestScene.Fresh(development: true);
+        Player.BuildScene();
+        Host.Frame();
+        Func<string> billing = () => TestScene.Capture(() => { MilenorPayment.BillingRequest(); MilenorPayment.PurchaseRequest("coins1"); });
+        string before = billing();
+        UnityEngine.Object.Destroy(GameObject.Find("ScreenShop"));
+        string after = billing();
+
+        Assert.Equal(Count(before, "INITIALISED SHOP") - 2, Count(after, "INITIALISED SHOP")); // analytics' and billing's
+        Assert.Equal(Count(before, "onPurchaseProgress") - 1, Count(after, "onPurchaseProgress"));
+    }
+
+    static int Count(string log, string line)
+    {
+        return log.Split('\n').Count(l => l.Contains(line));
     }
 
     [Fact]

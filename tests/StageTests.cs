@@ -27,6 +27,7 @@ public class StageTests
         Assert.Equal(StageType.Boss, stages["Boss1"].LevelType);
         Assert.True(stages["Challenge1"].isBrandedLevel);
         Assert.False(stages["Stage3"].isBrandedLevel);
+        Assert.True(stages["Challenge1"].noBrandedInterstitial);
     }
 
     [Fact]

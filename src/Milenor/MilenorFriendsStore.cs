@@ -50,10 +50,7 @@ public class MilenorFriendsStore: MonoBehaviour {
 		{
 			lock(typeof(MilenorFriendsStore))
 			{
-				if (_refreshedEvent == null)
-				{
-					_refreshedEvent = value;
-				}
+				_refreshedEvent += value;
 			}
 			Milenor.MilenorFriendsStoreImpl.EnsureStore();
 		}
@@ -62,7 +59,7 @@ public class MilenorFriendsStore: MonoBehaviour {
 		{
 			lock(typeof(MilenorFriendsStore))
 			{
-				_refreshedEvent = null;
+				_refreshedEvent -= value;
 			}
 		}
 	}

@@ -1,7 +1,8 @@
 // Stand-in for the Milenor SDK's missing managed part: the members of the partial class
 // MilenorPayment that src/MilenorPayment.cs and its callers (ScreenShop) use but that are not
-// in src: IsSupported, the Add*Handler* subscriptions to the existing Process* events, the
-// saved purchases, and the billing, wallet, purchase and consume requests.
+// in src: IsSupported, the Add*Handler* subscriptions to the existing Process* events (and the
+// removal of the two that wrap their handler), the saved purchases, and the billing, wallet,
+// purchase and consume requests.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -65,7 +66,14 @@ public partial class MilenorPayment
     /// </summary>
     public static void AddBillingPurchaseHandlerOnError(Action<Purchase> handler)
     {
-        ProcessPurchaseError += (status, purchase) => handler(purchase);
+        Action<ErrorStatus, Purchase> wrapper = (status, purchase) => handler(purchase);
+        _wrappers[handler] = wrapper;
+        ProcessPurchaseError += wrapper;
+    }
+
+    public static void RemoveBillingPurchaseHandlerOnError(Action<Purchase> handler)
+    {
+        ProcessPurchaseError -= Unwrap(handler) as Action<ErrorStatus, Purchase>;
     }
 
     // Consume (ScreenShop's restore flow: it consumes the saved purchases)
@@ -75,7 +83,24 @@ public partial class MilenorPayment
     /// </summary>
     public static void AddBillingConsumeHandlerOnComplete(Action<string> handler)
     {
-        ProcessConsumeVoucherSuccess += voucherId => handler("SUCCESS");
+        Action<string> wrapper = voucherId => handler("SUCCESS");
+        _wrappers[handler] = wrapper;
+        ProcessConsumeVoucherSuccess += wrapper;
+    }
+
+    public static void RemoveBillingConsumeHandlerOnComplete(Action<string> handler)
+    {
+        ProcessConsumeVoucherSuccess -= Unwrap(handler) as Action<string>;
+    }
+
+    // The wrappers that the two handlers above were added as, by handler, for their removal.
+    private static readonly Dictionary<Delegate, Delegate> _wrappers = new Dictionary<Delegate, Delegate>();
+
+    private static Delegate Unwrap(Delegate handler)
+    {
+        Delegate wrapper;
+        _wrappers.TryGetValue(handler, out wrapper);
+        return wrapper;
     }
 
     /// <summary>

@@ -21,6 +21,11 @@ namespace RENROREX.Signals {
             }
         }
 
+        public void RemoveListener(IChainListener listener)
+        {
+            _listeners.Remove(listener);
+        }
+
         /// <summary>
         /// One pass: each live listener gets the message once, even when it is both in the scene
         /// and added with AddListener. Returns true only when a listener took the message: an
