@@ -70,10 +70,10 @@ public class AchievementItem : MonoBehaviour {
         progressBar.MaxClip = _achievement.targetValue;
         progressBar.Amount = _achievement.currentValue;
 
-        // If group achievement and reward not collected, show notification dot
-        if(_achievement.Group != null && !_achievement.RewardCollected) {
-            // Grouped achievements whose reward is still unclaimed flag the parent object with a
-            // notification dot.
+        // If group achievement achieved and reward not collected, show notification dot
+        if(_achievement.Group != null && _achievement.Achieved && !_achievement.RewardCollected) {
+            // Achieved grouped achievements whose reward is still unclaimed flag the parent object
+            // with a notification dot.
             _signal.Dispatch(new GUINavigation.NotificationEvent(GUINavigation.NotificationEvent.Type.AchievementGroup, this.transform.parent.gameObject, true));
         }
 	

@@ -293,7 +293,7 @@ public class ScreenShop : MenuBase, IChainListener
 			_errorCode = MilenorIdentity.GetCredentials( ref _userCredentials );
 	        Debug.Log( "user id: " + _userCredentials.userName );
 	        if ( _userCredentials.userName.Length > 12 ) Debug.Log( "user linked GPG: " + _userCredentials.userName.Substring( 0, 12 ) );
-	        if ( _userCredentials.userName.Length > 12 ) Debug.Log( "user linked FB: " + _userCredentials.userName.Substring( 6 ) );
+	        if ( _userCredentials.userName.Length > 12 ) Debug.Log( "user linked FB: " + _userCredentials.userName.Substring( 12 ) );
 
 			// INITIALIZE BILLING
 	        MilenorPayment.BillingRequest();

@@ -66,9 +66,19 @@ public class ScreenStageStart : MenuBase
 
         // multilanguage support..
         textStageName.text = Localization.Get(currentStage + "_NAME");
-        textStar1.text = Localization.Get("STAGE_STAR1_DISTANCE").Replace("#", ((int)GameRoot.GetStageInfo(currentStage).GetStarRequirement(0).distance).ToString() + "m");
-        textStar2.text = Localization.Get("STAGE_STAR2_DISTANCE").Replace("#", ((int)GameRoot.GetStageInfo(currentStage).GetStarRequirement(1).distance).ToString() + "m");
-        textStar3.text = Localization.Get("STAGE_STAR3_DISTANCE").Replace("#", ((int)GameRoot.GetStageInfo(currentStage).GetStarRequirement(2).distance).ToString() + "m");
+        StageInfo info = GameRoot.GetStageInfo(currentStage);
+        if (info.count_distance)
+        {
+            textStar1.text = Localization.Get("STAGE_STAR1_DISTANCE").Replace("#", ((int)GameRoot.GetStageInfo(currentStage).GetStarRequirement(0).distance).ToString() + "m");
+            textStar2.text = Localization.Get("STAGE_STAR2_DISTANCE").Replace("#", ((int)GameRoot.GetStageInfo(currentStage).GetStarRequirement(1).distance).ToString() + "m");
+            textStar3.text = Localization.Get("STAGE_STAR3_DISTANCE").Replace("#", ((int)GameRoot.GetStageInfo(currentStage).GetStarRequirement(2).distance).ToString() + "m");
+        }
+        else
+        {
+            textStar1.text = Localization.Get("STAGE_STAR1_PROGRESS" + info.goal_id).Replace("#", ((int)info.GetStarRequirement(0).progress).ToString());
+            textStar2.text = Localization.Get("STAGE_STAR2_PROGRESS" + info.goal_id).Replace("#", ((int)info.GetStarRequirement(1).progress).ToString());
+            textStar3.text = Localization.Get("STAGE_STAR3_PROGRESS" + info.goal_id).Replace("#", ((int)info.GetStarRequirement(2).progress).ToString());
+        }
 
 
     }

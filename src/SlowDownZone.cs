@@ -14,6 +14,11 @@ public class SlowDownZone : MonoBehaviour,IChainListener,ITriggerTarget
 		BubbleChain.global.GetSignal<BubbleSignal>(BubbleSettings.STAGE_SIGNAL).AddListener(this);
 		rootAudio = GetComponent<AudioSource>();
 	}
+
+	void OnDestroy ()
+	{
+		BubbleChain.global.GetSignal<BubbleSignal>(BubbleSettings.STAGE_SIGNAL).RemoveListener(this);
+	}
 	
 	// Update is called once per frame
 	void Update ()

@@ -69,7 +69,7 @@ public class AchievementTests
         Assert.Equal("Fly 1000 meters", fly.descriptionLocale.GetComponent<TextMesh>().text);
         Assert.Equal("1000", fly.status.text);
         Assert.Equal(1000, fly.progressBar.MaxClip);
-        Assert.Equal(2, heard.Messages.OfType<GUINavigation.NotificationEvent>().Count()); // only the grouped one, per update
+        Assert.Empty(heard.Messages.OfType<GUINavigation.NotificationEvent>()); // the grouped one is not achieved: no reward to claim
         Assert.NotNull(items[0].trophy.transform.Find("Particles")); // CatFound: achieved, reward not collected
         Assert.Null(items[1].trophy.transform.Find("Particles"));
     }
