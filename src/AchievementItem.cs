@@ -94,13 +94,13 @@ public class AchievementItem : MonoBehaviour {
 
                 // An achieved item formats the status text; otherwise it formats the description
                 // text.
-                string currentText = _achievement.Achieved ? statusLocale.requestedLocale : descriptionLocale.requestedLocale;
+                string localeKey = _achievement.Achieved ? statusLocale.requestedLocale : descriptionLocale.requestedLocale;
 
                 // The text is left as it is when this key is registered with the same target,
                 // because it already contains the number.
-                if(fixedTargetTexts.ContainsKey(currentText))
+                if(fixedTargetTexts.ContainsKey(localeKey))
                 {
-                    if(fixedTargetTexts[currentText] == _achievement.targetValue) {
+                    if(fixedTargetTexts[localeKey] == _achievement.targetValue) {
                         return text;
                     }
                 }

@@ -52,7 +52,7 @@ public class Cat : MonoBehaviour {
 	/// <summary>
 	/// Its signature matches tk2dSpriteAnimator's AnimationCompleted callback.
 	/// </summary>
-	void OnAnimEnd (tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2) {
+	void OnAnimEnd (tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip) {
 	}
 
 }

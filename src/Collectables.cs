@@ -26,7 +26,7 @@ public class Collectables : MonoBehaviour, IChainListener {
     private bool coinMagnet;
     private int coinMagnetLevel;
     private GameObject silhouette;
-    private float magnet;
+    private float magnetStartX;
     private bool triggered;
     private bool stopFollowing;
     private bool gamePaused;
@@ -61,7 +61,7 @@ public class Collectables : MonoBehaviour, IChainListener {
         
         if(coinMagnet != true) {
 			coinMagnetLevel = Planes.CurrentPlaneLevel+1+level;
-            magnet = this.transform.position.x -25;
+            magnetStartX = this.transform.position.x -25;
         }
 
         coinMagnet = true;
@@ -111,7 +111,7 @@ public class Collectables : MonoBehaviour, IChainListener {
 
     private void LogMagnet() {
         if(Debug.isDebugBuild)
-            Debug.Log(name + ": magnet " + (coinMagnet ? "on" : "off") + ", level " + coinMagnetLevel + ", from x " + magnet + ", collected " + m_isCollected);
+            Debug.Log(name + ": magnet " + (coinMagnet ? "on" : "off") + ", level " + coinMagnetLevel + ", from x " + magnetStartX + ", collected " + m_isCollected);
     }
 
     #region SIGNALING

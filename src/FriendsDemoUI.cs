@@ -31,7 +31,7 @@ public class FriendsDemoUI : TutorialView
     /// On success a full profile arrives, while the error path below receives only the network and
     /// the error.
     /// </summary>
-    private void OnConnectSuccess(MilenorSocialNetworkProfile socialNetwork)
+    private void OnConnectSuccess(MilenorSocialNetworkProfile socialNetworkProfile)
     {
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Plays sound effects.
 /// </summary>
-public static class G {
+public static class SoundEffects {
 
     private static AudioSource _source;
 
@@ -13,7 +13,7 @@ public static class G {
     public static void PlayOneShot(AudioClip clip)
     {
         if (_source == null) {
-            _source = new GameObject("G").AddComponent<AudioSource>();
+            _source = new GameObject("SoundEffects").AddComponent<AudioSource>();
         }
         _source.PlayOneShot(clip);
     }

@@ -38,7 +38,7 @@ public class MilenorAssets : MonoBehaviour {
 	/// <param name="totalToDownload">Total bytes of the assets to be downloaded from the CDN</param>
 	/// <param name="nowDownloaded">Total bytes of the assets that have been downloaded from the CDN</param>
 	public delegate void LoadProgressHandler(Dictionary<string, string> downloaded, string[] loading, double totalToDownload, double nowDownloaded);		
-	public delegate void LoadMetadataSuccessHandler(Dictionary<string, AssetInfo> loadMetadataSuccessCallback);
+	public delegate void LoadMetadataSuccessHandler(Dictionary<string, AssetInfo> assetInfos);
 	public delegate void LoadMetadataErrorHandler(string[] files, int errorCode);
 	
 	#if UNITY_IOS && !UNITY_EDITOR
@@ -48,7 +48,7 @@ public class MilenorAssets : MonoBehaviour {
 	private delegate void UnmanagedLoadSuccessHandler(string AssetsData, int onSuccessPtr, int onErrorPtr, int onProgressPtr);
 	private delegate void UnmanagedLoadErrorHandler(string AssetsErrorData, int status, int onSuccessPtr, int onErrorPtr, int onProgressPtr);
 	private delegate void UnmanagedProgressHandler(string AssetsProgressData, string loading, double totalToDownload, double nowDownloaded, int onProgressPtr);
-	private delegate void UnmanagedLoadMetadataSuccessHandler(string MetadataJson, int onSuccess, int onError);
+	private delegate void UnmanagedLoadMetadataSuccessHandler(string MetadataJson, int onSuccessPtr, int onErrorPtr);
 	
 	private delegate void UnmanagedLoadMetadataErrorHandler(string MetadataErrorData, int status, int onSuccessPtr, int onErrorPtr);
 	

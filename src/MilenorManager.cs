@@ -78,7 +78,7 @@ public class MilenorManager : MonoBehaviour
     [DllImport (MilenorSDKDllName, EntryPoint="_milenor_activate")]
     static extern void _milenor_activate(bool shouldBeActivated);
 
-    private float lastUpdateTime = 0;
+    private float timeSinceLastUpdate = 0;
 
     public MilenorManager ()
     {
@@ -135,15 +135,15 @@ public class MilenorManager : MonoBehaviour
 
     void Update()
     {
-        lastUpdateTime += Time.deltaTime;
+        timeSinceLastUpdate += Time.deltaTime;
         // _milenor_update gets the time since its last call; a frame of
         // 0.5 seconds or more is skipped.
-        if(lastUpdateTime < 0.5){
-            _milenor_update(lastUpdateTime);
-            lastUpdateTime = 0;
+        if(timeSinceLastUpdate < 0.5){
+            _milenor_update(timeSinceLastUpdate);
+            timeSinceLastUpdate = 0;
         }
         else {
-            lastUpdateTime = 0;
+            timeSinceLastUpdate = 0;
         }
     }
 

@@ -27,7 +27,7 @@ public class SlowMotionOverlay : MonoBehaviour
 	public void Activate()
 	{
 		GameRoot.GetGameHUD().SetShowHUDElements(true,false);
-		G.PlayOneShot(enterSound);	
+		SoundEffects.PlayOneShot(enterSound);	
 		fadeIn = true;
 		fadeOut = false;
 	}
@@ -35,7 +35,7 @@ public class SlowMotionOverlay : MonoBehaviour
 	public void DeActivate()
 	{
 		GameRoot.GetGameHUD().SetShowHUDElements(false,false);
-		G.PlayOneShot(exitSound);	
+		SoundEffects.PlayOneShot(exitSound);	
 		fadeOut = true;
 		Destroy(this.gameObject);
 	}

@@ -122,7 +122,7 @@ public class GameplayTests
         overlay.DeActivate();
         Assert.False(element.activeSelf);
         Assert.True(overlay == null);
-        Assert.Equal(new[] { overlay.enterSound, overlay.exitSound }, GameObject.Find("G").GetComponent<AudioSource>().PlayedClips);
+        Assert.Equal(new[] { overlay.enterSound, overlay.exitSound }, GameObject.Find("SoundEffects").GetComponent<AudioSource>().PlayedClips);
     }
 
     [Fact]

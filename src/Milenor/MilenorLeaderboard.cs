@@ -280,8 +280,8 @@ namespace Milenor
 		[MonoPInvokeCallback (typeof(FetchScoreSuccessHandler))]
 		static void OnFetchScoreSuccess(string leaderboardScoreAsJson, IntPtr onSuccessPtr, IntPtr onErrorPtr) 
 		{
-			var scoresById = MiniJSON.Json.Deserialize (leaderboardScoreAsJson) as Dictionary<string,object>;
-			var score = MilenorGameScore.GameScoreFromJSON (scoresById);
+			var scoreJson = MiniJSON.Json.Deserialize (leaderboardScoreAsJson) as Dictionary<string,object>;
+			var score = MilenorGameScore.GameScoreFromJSON (scoreJson);
 			
 			MilenorLeaderboard.FetchScoreSuccessHandler handler = (MilenorLeaderboard.FetchScoreSuccessHandler)GCHandle.FromIntPtr(onSuccessPtr).Target;
 			handler(new MilenorLeaderboardScore { Score = score });
