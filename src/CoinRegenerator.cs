@@ -8,9 +8,6 @@ using RENROREX.Misc;
 
 public class CoinRegenerator : MonoBehaviour, IChainListener
 {
-    /// <summary>
-    /// StoreTimer writes the same keys as string literals; keep them identical.
-    /// </summary>
     private const string REGEN_PREFIX = "CoinTimer";
     private const string REGEN_BOOSTER = "CoinTimer_boosteri";
 
@@ -72,8 +69,8 @@ public class CoinRegenerator : MonoBehaviour, IChainListener
 
     private void StoreTimer() {
 
-        DefaultSave.SaveValue ("CoinTimer", DateTime.Now.ToUnixTimestamp());
-        DefaultSave.SaveValue ("CoinTimer_boosteri", m_booster);
+        DefaultSave.SaveValue (REGEN_PREFIX, DateTime.Now.ToUnixTimestamp());
+        DefaultSave.SaveValue (REGEN_BOOSTER, m_booster);
     }
 
     private void CalculateRegeneration() {
@@ -85,7 +82,7 @@ public class CoinRegenerator : MonoBehaviour, IChainListener
             return;
         }
         
-        m_time = DefaultSave.GetSaveValue<long>("CoinTimer");
+        m_time = DefaultSave.GetSaveValue<long>(REGEN_PREFIX);
         
         long refreshTime = COIN_REGEN_TIME;
 
@@ -131,17 +128,17 @@ public class CoinRegenerator : MonoBehaviour, IChainListener
         if(gainedCoins != 0) {
 
             // The seconds past the last whole interval: 30000 % 14400 = 1200.
-            long missedCoins = timeDelta % refreshTime;
+            long carriedSeconds = timeDelta % refreshTime;
             // Integer division: COINS_PER_REGEN below 10 makes the divisor 0.
-            missedCoins = (long)(missedCoins/(COINS_PER_REGEN/10));
+            carriedSeconds = carriedSeconds/(COINS_PER_REGEN/10);
 
             // Moves the stamp to now minus the carried seconds, 1200 in the example above.
-            m_time = DateTime.Now.ToUnixTimestamp() - missedCoins;
+            m_time = DateTime.Now.ToUnixTimestamp() - carriedSeconds;
 
             m_gainedCoins = (int)gainedCoins;
             _regenSignal.Dispatch(new AddCurrencyEvent(new PlayerManager.Currency(m_gainedCoins, 0) ));
             // The new stamp is saved only after the currency is dispatched.
-            DefaultSave.SaveValue("CoinTimer", m_time);
+            DefaultSave.SaveValue(REGEN_PREFIX, m_time);
 
             CreateNotification(timeDelta);
 

@@ -61,7 +61,7 @@ public class Settings : MonoBehaviour
 			SettingsUpdated = true;
 			AwardedCoinsWhenUpdating = 3999;
 			if(!GameTracking.Instance().IsTrackedFromFirstInstall())
-				GameTracking.Instance().SendSoftUpdate(3);
+				GameTracking.Instance().SendSoftUpdate(SOFTLAUNCH_VERSION);
 		}
 		else
 		{
@@ -74,7 +74,7 @@ public class Settings : MonoBehaviour
 				AwardedCoinsWhenUpdating = 2000;
 				
 				if(!GameTracking.Instance().IsTrackedFromFirstInstall())
-					GameTracking.Instance().SendSoftUpdate(8);
+					GameTracking.Instance().SendSoftUpdate(SETTINGS_VERSION);
 			}
 		}
 		

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The half of the partial class StageManager that StageManager.cs leaves out.
+// StageManager: the first manager that woke, the stage catalogue read at start, and the stage teardown.
 public partial class StageManager {
 
     /// <summary>

@@ -144,10 +144,10 @@ public partial class StageManager : MonoBehaviour {
 		TextAsset stageConfigs2 = Resources.Load<TextAsset>("StageDatasMAP2");
         // Every asset in Sprites/WorldMap must be a Material, or CopyTo throws
         // InvalidCastException. The folder must not be empty, since index 0 is read.
-        Object[] sw = Resources.LoadAll("Sprites/WorldMap");
-        Material[]  Tilesset = new Material[sw.Length];
-        sw.CopyTo(Tilesset, 0);
-        Changetiles(Tilesset[0] as Material);
+        Object[] worldMapAssets = Resources.LoadAll("Sprites/WorldMap");
+        Material[]  tileMaterials = new Material[worldMapAssets.Length];
+        worldMapAssets.CopyTo(tileMaterials, 0);
+        Changetiles(tileMaterials[0]);
         StageConfig conf = StageConfig.Load(stageConfigs);
         foreach (StageConfig.Stage stage in conf.Stages) {
 
