@@ -1,6 +1,6 @@
 // Stand-in for the Milenor SDK's missing managed part: MilenorLeaderboardQueryParam, the query
 // that MilenorLeaderboard.QueryScores passes by ref to _milenor_leaderboard_query_scores.
-// native-contract.md leaves its fields open; this is the layout the native stand-in reads:
+// The layout the native stand-in reads:
 //   struct { const char *leaderboardId; const char *level; const char *accountIds;
 //            int32_t offset; uint32_t limit; }
 using System.Runtime.InteropServices;

@@ -1,6 +1,5 @@
 // Stand-in for the Milenor SDK's missing managed part: Payment.PaymentProvider, which gives a
-// readable message for a payment error code (the MilenorPayment.ErrorStatus values of
-// native-contract.md §11).
+// readable message for a payment error code (the MilenorPayment.ErrorStatus values).
 namespace Payment
 {
     public class PaymentProvider

@@ -1,6 +1,6 @@
 // Stand-in for the Milenor SDK's missing managed part: SharingRequest, the post that
 // MilenorSocialManager.Share passes by ref to _milenor_social_manager_share.
-// native-contract.md leaves its fields open; this is the layout the native stand-in reads:
+// The layout the native stand-in reads:
 //   struct { const char *link; const char *title; const char *message; const char *imageUrl; }
 using System.Runtime.InteropServices;
 

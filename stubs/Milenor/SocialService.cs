@@ -1,6 +1,6 @@
 // Stand-in for the Milenor SDK's missing managed part: SocialService, the service a share or
-// app request goes to (passed to native code as an int). native-contract.md gives no values;
-// these follow MilenorSocialNetworkProfile.SocialNetwork.
+// app request goes to (passed to native code as an int). The values follow
+// MilenorSocialNetworkProfile.SocialNetwork.
 public enum SocialService
 {
     Unknown = 0,

@@ -81,7 +81,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>The iOS player build (DESIGN.md).</summary>
+        /// <summary>The iOS player build.</summary>
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.IPhonePlayer; }

@@ -1,6 +1,5 @@
 /* Stand-in for the Milenor SDK's native library (libmilenor), which is not here.
- * It keeps its state in memory for the life of the process and answers as
- * ../shared/DESIGN.md ("The SDK stand-in") and native-contract.md describe. */
+ * It keeps its state in memory for the life of the process. */
 #include <limits.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -10,8 +9,8 @@
 #include <time.h>
 #include "milenor.h"
 
-/* Layouts chosen for the managed structs that native-contract.md leaves open
- * (the .cs files of stubs/Milenor); read by the functions that later issues add:
+/* Layouts of the managed structs (the .cs files of stubs/Milenor) that the functions
+ * below read:
  *   MilenorLeaderboardQueryParam: { const char *leaderboardId; const char *level;
  *                                   const char *accountIds; int32_t offset; uint32_t limit; }
  *   SharingRequest:               { const char *link; const char *title;
@@ -210,7 +209,7 @@ static void put_entry(entry **list, int scope, const char *owner, const char *ke
     keep_string(&e->value, value);
 }
 
-/* ---- identity (native-contract.md §3) ------------------------------- */
+/* ---- identity --------------------------------------------------------- */
 
 enum { USER_GUEST = 0, USER_REGISTERED = 1, USER_NOT_AVAILABLE = 2 };
 
@@ -399,7 +398,7 @@ void _milenor_identity_validate_nickname(const char *nickname, int checkUnique, 
         g_identityCb.nicknameSuccess(valid, valid ? "" : "The nickname is empty.", onSuccess, onError);
 }
 
-/* ---- manager and utils (native-contract.md §1, §2) ------------------ */
+/* ---- manager and utils ------------------------------------------------ */
 
 typedef struct MilenorIdentityParams {
     /* serverUrl, clientId, clientSecret, clientVersion, locale, distributionChannel, definition, buildId */
@@ -479,7 +478,7 @@ char *_milenor_identity_get_configuration_parameter(const char *key)
     return NULL;
 }
 
-/* ---- storage (native-contract.md §5) -------------------------------- */
+/* ---- storage ---------------------------------------------------------- */
 
 enum { SCOPE_USER = 0, ST_MALFORMED = 1, ST_NO_SUCH_KEY = 2 };
 
@@ -582,7 +581,7 @@ void _milenor_storage_set(int scope, const char *key, const char *value, void *o
         g_storageCb.set(key, (int)(intptr_t)onSuccess, (int)(intptr_t)onError);
 }
 
-/* ---- leaderboard (native-contract.md §6) ---------------------------- */
+/* ---- leaderboard ------------------------------------------------------ */
 
 enum { LB_NO_SUCH_LEVEL = 1, LB_MALFORMED = 2 };
 
@@ -827,7 +826,7 @@ int64_t _milenor_leaderboard_query_scores(MilenorLeaderboardQueryParam *param, v
     return 0;
 }
 
-/* ---- friends and friends store (native-contract.md §7, §8) ---------- */
+/* ---- friends and friends store ---------------------------------------- */
 
 enum { FR_CONNECTION_FAILED = 3, FR_NO_PROFILE = 2 };
 
@@ -932,7 +931,7 @@ char *_milenor_friends_store_get_social_network_friends(int socialNetwork, int m
     return strdup("[]");
 }
 
-/* ---- mailbox (native-contract.md §9) -------------------------------- */
+/* ---- mailbox ---------------------------------------------------------- */
 
 enum { MB_INVALID_PARAMETERS = 1, MB_NOT_PERMITTED = 2 };
 enum { MB_UNSYNCHRONIZED = 0, MB_SYNCHRONIZING = 1, MB_SYNCHRONIZED = 2 };
@@ -1090,7 +1089,7 @@ void _milenor_mailbox_stopMonitoring(void)
     g_mailbox.monitoring = 0;
 }
 
-/* ---- user (native-contract.md §4) ----------------------------------- */
+/* ---- user ------------------------------------------------------------- */
 
 typedef void (*milenor_user_avatar_ok_cb)(const char *path, int onSuccessPtr, int onErrorPtr);
 typedef void (*milenor_user_avatar_err_cb)(int errorcode, const char *message, int onSuccessPtr, int onErrorPtr);

@@ -1,7 +1,7 @@
 /* Stand-in for the Milenor SDK's native library: payments, assets, channel, app tracking,
  * analytics, notifications, social sharing, the age-gender query and remote actors
- * (native-contract.md §10-§18; milenor.c holds the rest). Billing answers unpaid: only a
- * test's own call (_milenor_payment_test_pay_next_purchase) makes a purchase succeed. */
+ * (milenor.c holds the rest). Billing answers unpaid: only a test's own call
+ * (_milenor_payment_test_pay_next_purchase) makes a purchase succeed. */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <limits.h>
@@ -96,7 +96,7 @@ static char *json_array(char **names, int count)
     return text;
 }
 
-/* ---- payment (native-contract.md §11) ------------------------------- */
+/* ---- payment ---------------------------------------------------------- */
 
 typedef void (*milenor_pay_success_cb)(int ptr);
 typedef void (*milenor_pay_error_cb)(int status, int error);
@@ -403,7 +403,7 @@ int _milenor_payment_verify_reward(const char *ruleId, milenor_pay_verify_ok_cb 
     return payment_refuse(error, PAY_ERROR_REWARD_RULE_NOT_FOUND, "The reward rule was not found.");
 }
 
-/* ---- assets (native-contract.md §12) -------------------------------- */
+/* ---- assets ----------------------------------------------------------- */
 
 /* The CDN is the folder named by MILENOR_CDN; a load copies its files into AssetsCache/ in
  * the working directory. What the CDN does not hold fails with ASSETS_NOT_FOUND. */
@@ -646,7 +646,7 @@ char *_milenor_assets_getChecksum(const char *assetName)
     return text;
 }
 
-/* ---- channel (native-contract.md §13) ------------------------------- */
+/* ---- channel ---------------------------------------------------------- */
 
 typedef struct {
     int32_t screenWidth;
@@ -734,7 +734,7 @@ int _milenor_channel_isChannelViewOpened(void)
     return g_channel.opened;
 }
 
-/* ---- app tracking and analytics (native-contract.md §14, §15) ------- */
+/* ---- app tracking and analytics --------------------------------------- */
 
 void _milenor_apptrack_initialize(const char *appleId, const char *clientId, const char *urlScheme)
 {
@@ -761,7 +761,7 @@ void _milenor_analytics_logEventWithParameters(const char *eventName, const char
     say("analytics", "%s %s", eventName, parametersJson);
 }
 
-/* ---- notification service (native-contract.md §16) ----------------- */
+/* ---- notification service --------------------------------------------- */
 
 typedef void (*milenor_ns_ok_cb)(void);
 typedef void (*milenor_ns_err_cb)(int status, const char *errorMsg);
@@ -805,7 +805,7 @@ void _milenor_notificationService_destroy(void)
     keep_string(&g_notification.deviceToken, NULL);
 }
 
-/* ---- social sharing and age-gender query (native-contract.md §17, §18) */
+/* ---- social sharing and age-gender query ------------------------------ */
 
 typedef void (*milenor_sm_share_ok_cb)(const char *sharedPostId, int service, void *onSuccessPtr, void *onErrorPtr);
 typedef void (*milenor_sm_appreq_ok_cb)(int service, void *onSuccessPtr, void *onErrorPtr);
@@ -854,7 +854,7 @@ void _milenor_age_gender_query_show(int cancellable, const char *titleText, void
         g_ageGenderCancelled(onCompleted, onCancelled);
 }
 
-/* ---- messaging: remote actors (native-contract.md §10) -------------- */
+/* ---- messaging: remote actors ----------------------------------------- */
 
 /* MilenorActorProxy.ActorDescriptor. The messaging callbacks are the stand-in's own
  * (src declares none): MilenorMessagingImpl registers them. */
